@@ -1,0 +1,89 @@
+using System.Collections.Generic;
+using UnityEngine;
+using Sirenix.OdinInspector;
+
+[CreateAssetMenu(menuName = "ScriptableObject/Card",fileName = "Card.asset")]
+public class Card : ScriptableObject
+{
+    public int OrderInScene;
+    
+    public TypeCard _cardType = TypeCard.Character;
+    public int numberCharacter = 1;
+    [HideIf("IsSpellCard")]
+    public List<CharacterValue> _Value;
+    [HideIf("IsSpellCard")]
+    public CharacterDataAnim _Anim;
+
+    [HideIf("IsSpellCard")]
+    public CharacterDataInfor _properties;
+
+    public List<CharacterBehavior> _BehaviorLevel;
+
+    public Rarity _rareType;
+    
+    public int ManaCost;
+    public Sprite PreviewIcon; 
+    
+    public float CountDownTime = 10;
+
+    public bool DefaultCard;
+    [TextArea]
+    public string Describsion;
+
+    private string KeyNumberCard;
+    private string keyLevel;
+
+    bool IsSpellCard()
+    {
+        return _cardType == TypeCard.Spell;
+    }
+
+    /// <summary>
+    /// Owned count and level are stored under keys built from GetInstanceID().
+    /// </summary>
+    private void OnEnable()
+    {
+        KeyNumberCard = "numbercard" + GetInstanceID();
+        keyLevel = "level" + GetInstanceID();
+        
+        // A default card gets one copy only while its stored count is zero, so repeated enables do
+        // not stack copies.
+        if (Constant.GetInOf(KeyNumberCard) == 0 && DefaultCard)
+        {
+            Constant.AddIntOf(KeyNumberCard,1);
+        }
+            
+    }
+
+    /// <summary>
+    /// A card is unlocked once at least one copy is owned.
+    /// </summary>
+    public bool IsUnlocked()
+    {
+        return numberCard() > 0;
+    }
+    
+    public int numberCard()
+    {
+        return Constant.GetInOf(KeyNumberCard);
+    }
+
+    /// <summary>
+    /// number may be negative; an upgrade passes minus the copies it consumes.
+    /// </summary>
+    public void AddCard(int number)
+    {
+        Constant.AddIntOf(KeyNumberCard,number);
+    }
+
+    public void UpgradeLevel()
+    {
+        Constant.AddIntOf(keyLevel,1);
+    }
+
+    public int Level()
+    {
+        return Constant.GetInOf(keyLevel);
+    }
+
+}
