@@ -155,7 +155,7 @@ public class GameManager : BaseScene
         // the third one (i = 2) gets 0.8.
         for (int i = 0; i < _character.numberCharacter; i++)
         {
-            if (_character._cardType != CardType.Spell)
+            if (_character._cardType != TypeCard.Spell)
             {
                 
                 Character NewChar = GetObj("Character").Spawn(Pos).GetComponent<Character>();

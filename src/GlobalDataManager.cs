@@ -337,9 +337,7 @@ public class GlobalDataManager : MonoBehaviour
         {
             for (int i = 0; i < _cardGroups.Length; i++)
             {
-                // Every group gets the same DefaultCharacters array reference, so changing one
-                // group's array changes them all.
-                _cardGroups[i].GroupsCard = DefaultCharacters;
+                _cardGroups[i].GroupsCard = (Card[])DefaultCharacters.Clone();
             }
         }
         LoadDataCharacter();

@@ -21,13 +21,12 @@ namespace UnityEngine
         }
 
         private static readonly List<GameObject> objects = new List<GameObject>();
-        private static readonly List<Object> pendingActivation = new List<Object>();
+        private static readonly Stack<List<Object>> deferred = new Stack<List<Object>>();
         private static readonly List<Object> pendingDestroy = new List<Object>();
         private static readonly List<KeyValuePair<float, Object>> timedDestroy = new List<KeyValuePair<float, Object>>();
         private static readonly List<Coroutine> coroutines = new List<Coroutine>();
         private static readonly List<Invocation> invokes = new List<Invocation>();
         private static readonly Dictionary<string, MethodInfo> methods = new Dictionary<string, MethodInfo>();
-        private static int deferDepth;
         private static string pendingScene;
         internal static bool inFrame;
         internal static string activeScene = "";
@@ -95,18 +94,21 @@ namespace UnityEngine
         /// that they run once every field is set, as after a scene file is read.</summary>
         internal static void BeginDefer()
         {
-            deferDepth++;
+            deferred.Push(new List<Object>());
         }
 
+        /// <summary>Runs what the innermost build held back; a build inside another hands it on
+        /// to the outer one.</summary>
         internal static void EndDefer()
         {
-            deferDepth--;
-            if (deferDepth > 0)
-                return;
-            while (pendingActivation.Count > 0)
+            List<Object> held = deferred.Pop();
+            if (deferred.Count > 0)
             {
-                Object o = pendingActivation[0];
-                pendingActivation.RemoveAt(0);
+                deferred.Peek().AddRange(held);
+                return;
+            }
+            foreach (Object o in held)
+            {
                 Behaviour b = o as Behaviour;
                 if (b != null)
                     Activate(b);
@@ -115,14 +117,20 @@ namespace UnityEngine
             }
         }
 
+        private static bool Defer(Object o)
+        {
+            if (deferred.Count == 0)
+                return false;
+            if (!deferred.Peek().Contains(o))
+                deferred.Peek().Add(o);
+            return true;
+        }
+
         /// <summary>An asset gets Awake and OnEnable once its fields are set, as when it is loaded.</summary>
         internal static void AssetLoaded(ScriptableObject asset)
         {
-            if (deferDepth > 0)
-            {
-                pendingActivation.Add(asset);
+            if (Defer(asset))
                 return;
-            }
             Send(asset, "Awake");
             Send(asset, "OnEnable");
         }
@@ -136,12 +144,8 @@ namespace UnityEngine
 
         private static void Activate(Behaviour b)
         {
-            if (deferDepth > 0)
-            {
-                if (!pendingActivation.Contains(b))
-                    pendingActivation.Add(b);
+            if (Defer(b))
                 return;
-            }
             if (b.destroyed || !b.gameObject.activeInHierarchy)
                 return;
             if (!b.awoken)
@@ -528,12 +532,11 @@ namespace UnityEngine
                     DestroyNow(go);
             }
             objects.Clear();
-            pendingActivation.Clear();
+            deferred.Clear();
             pendingDestroy.Clear();
             timedDestroy.Clear();
             coroutines.Clear();
             invokes.Clear();
-            deferDepth = 0;
             pendingScene = null;
             activeScene = "";
             mouseReleasedOver = null;

@@ -1,0 +1,7 @@
+using Spine.Unity;
+
+[System.Serializable]
+public class CharacterDataAnim
+{
+    public SkeletonDataAsset _skeData;
+}

@@ -1,0 +1,7 @@
+/// <summary>
+/// An enemy of a level; nothing reads any yet.
+/// </summary>
+[System.Serializable]
+public class EnemyData
+{
+}

@@ -1,0 +1,5 @@
+public enum UnitExchange
+{
+    Coin,
+    Stamina
+}
