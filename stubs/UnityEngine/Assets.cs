@@ -18,6 +18,10 @@ namespace UnityEngine
     /// <summary>A blank sprite: only its name tells it apart.</summary>
     public sealed class Sprite : Object
     {
+        public Sprite()
+        {
+        }
+
         public Sprite(string name)
         {
             this.name = name;

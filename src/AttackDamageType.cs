@@ -1,0 +1,5 @@
+public enum AttackDamageType
+{
+    PHYSICAL,
+    MAGIC
+}

@@ -1,0 +1,5 @@
+public enum AttackRangeType
+{
+    MEELE,
+    RANGE
+}

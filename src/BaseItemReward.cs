@@ -1,0 +1,6 @@
+[System.Serializable]
+public class BaseItemReward
+{
+    public BaseDataUserID id;
+    public int quantity;
+}

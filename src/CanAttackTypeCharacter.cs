@@ -1,0 +1,6 @@
+public enum CanAttackTypeCharacter
+{
+    GROUND,
+    FLY,
+    BOTH
+}

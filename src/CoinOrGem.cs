@@ -1,0 +1,5 @@
+public enum CoinOrGem
+{
+    COIN,
+    GEM
+}

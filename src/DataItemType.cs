@@ -1,0 +1,5 @@
+public enum DataItemType
+{
+    CARD_PIECE,
+    EQUIPMENT
+}

@@ -1,0 +1,7 @@
+public static class FunctionHelper
+{
+    public static void ShowDebug(object message)
+    {
+        UnityEngine.Debug.Log(message);
+    }
+}

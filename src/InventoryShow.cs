@@ -1,0 +1,5 @@
+public enum InventoryShow
+{
+    ITEM,
+    CHARACTER
+}

@@ -1,0 +1,6 @@
+public enum RaceHero
+{
+    HUMAN,
+    ELF,
+    UNDEAD
+}

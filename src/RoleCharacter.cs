@@ -1,0 +1,6 @@
+public enum RoleCharacter
+{
+    TANK,
+    DAMAGE,
+    SUPPORT
+}

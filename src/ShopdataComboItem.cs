@@ -1,0 +1,8 @@
+/// <summary>
+/// An item of a hero's combo: one per skill slot.
+/// </summary>
+[System.Serializable]
+public class ShopdataComboItem
+{
+    public int idItem;
+}

@@ -1,0 +1,8 @@
+using UnityEngine;
+
+[System.Serializable]
+public class StoryLevelCampaign
+{
+    public Sprite imageCampaign;
+    public string stringStory;
+}

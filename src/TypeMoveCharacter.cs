@@ -1,0 +1,5 @@
+public enum TypeMoveCharacter
+{
+    GROUND,
+    FLY
+}
