@@ -42,7 +42,81 @@ public static class LobbyScene
         LobbyVideoRewardButton video = Host.Button("Video Reward", canvas).gameObject.AddComponent<LobbyVideoRewardButton>();
         Host.Fill(video);
 
+        FirstWeekLogin(canvas);
+        DailyLogin(canvas);
+        DailyQuests(canvas);
+        ProcessQuests(canvas);
         PopUps(canvas);
+    }
+
+    /// <summary>A screen of the lobby: a closed panel with its own canvas, opened by a lobby
+    /// button named "Open" and the screen's name, closed by its Close button.</summary>
+    private static GameObject Panel(string name, Transform canvas)
+    {
+        GameObject panel = Host.Add<Canvas>(name, canvas).gameObject;
+        Host.Button("Open " + name, canvas, () => panel.SetActive(true));
+        Host.Button("Close", panel.transform, () => panel.SetActive(false));
+        panel.SetActive(false);
+        return panel;
+    }
+
+    private static void FirstWeekLogin(Transform canvas)
+    {
+        GameObject panel = Panel("First Week", canvas);
+        panel.AddComponent<BeginDailyController>();
+        Host.Set(panel.GetComponent<BeginDailyController>(), "canvas", panel.GetComponent<Canvas>());
+        BeginDayElement day = Host.Fill(Host.Prefab("Day").AddComponent<BeginDayElement>());
+        Host.Set(day, "grayMate", new Material("Gray"));
+        BeginDailyView view = panel.AddComponent<BeginDailyView>();
+        Host.Set(view, "dayElement", day);
+        Host.Fill(view);
+    }
+
+    private static void DailyLogin(Transform canvas)
+    {
+        GameObject panel = Panel("Daily Login", canvas);
+        DailyLoginView view = panel.AddComponent<DailyLoginView>();
+        Host.Set(view, "elementData", Host.Fill(Host.Prefab("Day").AddComponent<DailyElement>()));
+        Host.Set(view, "canvas", panel.GetComponent<Canvas>());
+        Host.Set(view, "collectBtn", Host.Button("Collect", panel.transform));
+        Host.Fill(view);
+        panel.AddComponent<DailyLoginController>();
+    }
+
+    private static void DailyQuests(Transform canvas)
+    {
+        GameObject panel = Panel("Daily Quests", canvas);
+        DailyQuestUIElement row = Host.Prefab("Quest").AddComponent<DailyQuestUIElement>();
+        Host.Set(row, "btnComplete", Host.Button("Complete", row.transform));
+        Host.Set(row, "txtComplete", row.GetComponentInChildren<Text>(true));
+        Host.Set(row, "itemRewarder", Host.Fill(Host.Prefab("Reward").AddComponent<DailyQuestItemRewarder>()));
+        Host.Fill(row);
+        DailQuestView view = panel.AddComponent<DailQuestView>();
+        Host.Set(view, "elementUI", row);
+        Host.Set(view, "btnCompleteAllButton", Host.Button("Complete All", panel.transform));
+        Host.Fill(view);
+        Host.Set(panel.AddComponent<DailyQuestController>(), "canvasGroup", panel.GetComponent<Canvas>());
+
+        Button open = Find(canvas, "Open Daily Quests");
+        Host.Set(open.gameObject.AddComponent<DailyQuestNotification>(), "noticeObject", Host.Object("Quest Notice", open.transform));
+        open.transform.Find("Quest Notice").gameObject.SetActive(false);
+    }
+
+    private static void ProcessQuests(Transform canvas)
+    {
+        GameObject panel = Panel("Process Quests", canvas);
+        ProcessQuestElement row = Host.Prefab("Process").AddComponent<ProcessQuestElement>();
+        Host.Set(row, "btnClaim", Host.Button("Claim", row.transform));
+        Host.Set(row, "txtClaim", row.GetComponentInChildren<Text>(true));
+        Host.Fill(row);
+        Host.Set(panel.AddComponent<ProcessQuestView>(), "processElement", row);
+        Host.Fill(panel.GetComponent<ProcessQuestView>());
+        Host.Set(panel.AddComponent<ProcessQuestController>(), "canvasGroup", panel.GetComponent<Canvas>());
+    }
+
+    private static Button Find(Transform canvas, string name)
+    {
+        return canvas.Find(name).GetComponent<Button>();
     }
 
     private static void BaseData(string name, Transform parent, BaseDataUserID type)
