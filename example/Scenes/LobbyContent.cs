@@ -10,7 +10,7 @@ using UnityEngine;
 public static class LobbyContent
 {
     public const int WarriorCard = 101, ArcherCard = 102, MageCard = 103;
-    public const int Sword = 201, Cap = 202, Shield = 203, Ring = 204, Armor = 205;
+    public const int Sword = 201, Cap = 202, Boots = 203, Shield = 204, Bow = 205, Ring = 206, Amulet = 207, Armor = 208, Crown = 209;
 
     public static ShopDataController Shop()
     {
@@ -31,9 +31,13 @@ public static class LobbyContent
         {
             Asset<ShopDataItem>(Sword, "Wooden Sword", i => i.theRarity = Rarity.COMMON),
             Asset<ShopDataItem>(Cap, "Leather Cap", i => i.theRarity = Rarity.COMMON),
+            Asset<ShopDataItem>(Boots, "Old Boots", i => i.theRarity = Rarity.COMMON),
             Asset<ShopDataItem>(Shield, "Iron Shield", i => i.theRarity = Rarity.NORMAL),
+            Asset<ShopDataItem>(Bow, "Long Bow", i => i.theRarity = Rarity.NORMAL),
             Asset<ShopDataItem>(Ring, "Magic Ring", i => i.theRarity = Rarity.RARE),
-            Asset<ShopDataItem>(Armor, "Dragon Armor", i => i.theRarity = Rarity.EPIC)
+            Asset<ShopDataItem>(Amulet, "Moon Amulet", i => i.theRarity = Rarity.RARE),
+            Asset<ShopDataItem>(Armor, "Dragon Armor", i => i.theRarity = Rarity.EPIC),
+            Asset<ShopDataItem>(Crown, "Sun Crown", i => i.theRarity = Rarity.EPIC)
         };
         shop.evolutionBoard.listRequirePiece = new[] { 10, 20, 40, 80, 160 };
         shop.listBeginLogin = LoginDays(500);
@@ -76,7 +80,7 @@ public static class LobbyContent
         DataResouce resource = new DataResouce();
         resource.listSpriteBaseData = Sprites("Coin", "Gem", "Stamina", "Common Key", "Mystery Key", "Exp", "Level");
         resource.listAvatarHero = Sprites("Warrior", "Archer", "Mage");
-        resource.listAvatarItem = Sprites("Wooden Sword", "Leather Cap", "Iron Shield", "Magic Ring", "Dragon Armor");
+        resource.listAvatarItem = Sprites("Wooden Sword", "Leather Cap", "Old Boots", "Iron Shield", "Long Bow", "Magic Ring", "Moon Amulet", "Dragon Armor", "Sun Crown");
         resource.listBorderRarity = Sprites("Common Frame", "Normal Frame", "Rare Frame", "Epic Frame");
         resource.listNewBorderRarity = Sprites("New Common Frame", "New Normal Frame", "New Rare Frame", "New Epic Frame");
         resource.listOldOutterRarity = Sprites("Outer 1", "Outer 2", "Outer 3", "Outer 4", "Outer 5");

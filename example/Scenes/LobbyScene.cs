@@ -46,6 +46,9 @@ public static class LobbyScene
         DailyLogin(canvas);
         DailyQuests(canvas);
         ProcessQuests(canvas);
+        Market(canvas);
+        Chests(canvas);
+        Inventory(canvas);
         PopUps(canvas);
     }
 
@@ -98,8 +101,9 @@ public static class LobbyScene
         Host.Set(panel.AddComponent<DailyQuestController>(), "canvasGroup", panel.GetComponent<Canvas>());
 
         Button open = Find(canvas, "Open Daily Quests");
-        Host.Set(open.gameObject.AddComponent<DailyQuestNotification>(), "noticeObject", Host.Object("Quest Notice", open.transform));
-        open.transform.Find("Quest Notice").gameObject.SetActive(false);
+        GameObject dot = Host.Object("Quest Notice", open.transform);
+        Host.Set(open.gameObject.AddComponent<DailyQuestNotification>(), "noticeObject", dot);
+        dot.SetActive(false);
     }
 
     private static void ProcessQuests(Transform canvas)
@@ -112,6 +116,73 @@ public static class LobbyScene
         Host.Set(panel.AddComponent<ProcessQuestView>(), "processElement", row);
         Host.Fill(panel.GetComponent<ProcessQuestView>());
         Host.Set(panel.AddComponent<ProcessQuestController>(), "canvasGroup", panel.GetComponent<Canvas>());
+    }
+
+    private static void Market(Transform canvas)
+    {
+        GameObject panel = Panel("Market", canvas);
+        MarketElement slot = Host.Prefab("Goods").AddComponent<MarketElement>();
+        slot.gameObject.AddComponent<Animation>();
+        Host.Set(slot, "btnBuy", Host.Button("Buy", slot.transform));
+        Host.Fill(slot);
+        MarketView view = panel.AddComponent<MarketView>();
+        Host.Set(view, "marketElement", slot);
+        Host.Set(view, "btnUpdate", Host.Button("Update List", panel.transform));
+        Host.Fill(view);
+        Host.Set(panel.AddComponent<MarketController>(), "thisCanvas", panel.GetComponent<Canvas>());
+        Notice<ShopNotice>(canvas, "Market", "objectNotice");
+    }
+
+    private static void Chests(Transform canvas)
+    {
+        GameObject panel = Panel("Chests", canvas);
+        ChestElement chest = Host.Prefab("Chest").AddComponent<ChestElement>();
+        Button one = Host.Button("Open x1", chest.transform), ten = Host.Button("Open x10", chest.transform);
+        Host.Set(chest, "btnUpper", one);
+        Host.Set(chest, "txtButtonUpper", one.GetComponentInChildren<Text>(true));
+        Host.Set(chest, "btnDowner", ten);
+        Host.Set(chest, "txtButtonLower", ten.GetComponentInChildren<Text>(true));
+        Host.Set(chest, "keyShowAmount", Host.Label("Keys", chest.transform).gameObject.AddComponent<UIShowBaseData>());
+        Host.Fill(chest);
+        OpenChestView view = panel.AddComponent<OpenChestView>();
+        Host.Set(view, "chestObject", chest);
+        Host.Set(view, "rewardChestElement", Host.Fill(Host.Prefab("Chest Reward").AddComponent<RewardChestElement>()));
+        view.commonSkeletonData = ScriptableObject.CreateInstance<Spine.Unity.SkeletonDataAsset>();
+        view.mysterySkeletonData = ScriptableObject.CreateInstance<Spine.Unity.SkeletonDataAsset>();
+        Host.Fill(view);
+        Host.Set(panel.AddComponent<OpenChestController>(), "thisCanvas", panel.GetComponent<Canvas>());
+        Notice<OpenChestNotice>(canvas, "Chests", "noticeObject");
+    }
+
+    private static void Inventory(Transform canvas)
+    {
+        GameObject panel = Panel("Inventory", canvas);
+        InventoryView view = panel.AddComponent<InventoryView>();
+        Host.Set(view, "elementCard", Host.Fill(Host.Prefab("Hero Pieces").AddComponent<InventoryCardElement>()));
+        Host.Set(view, "elementItem", Host.Fill(Host.Prefab("Item").AddComponent<InventoryItemElement>()));
+        Host.Set(view, "elementItemSlot", Host.Prefab("Item Slot"));
+        Host.Fill(view);
+        InventoryController inventory = panel.AddComponent<InventoryController>();
+        inventory.inventoryTypeShow = InventoryShow.CHARACTER;
+        Host.Button("Heroes Tab", panel.transform, () => ShowTab(inventory, InventoryShow.CHARACTER));
+        Host.Button("Items Tab", panel.transform, () => ShowTab(inventory, InventoryShow.ITEM));
+    }
+
+    private static void ShowTab(InventoryController inventory, InventoryShow tab)
+    {
+        inventory.inventoryTypeShow = tab;
+        inventory.enabled = false;
+        inventory.enabled = true;
+    }
+
+    /// <summary>A red dot on a screen's open button; the click hides it.</summary>
+    private static void Notice<T>(Transform canvas, string screen, string field) where T : LobbyNotification
+    {
+        Button open = Find(canvas, "Open " + screen);
+        open.gameObject.AddComponent<ButtonObject>();
+        GameObject dot = Host.Object(screen + " Notice", open.transform);
+        Host.Set(open.gameObject.AddComponent<T>(), field, dot);
+        dot.SetActive(false);
     }
 
     private static Button Find(Transform canvas, string name)

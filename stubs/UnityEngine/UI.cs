@@ -22,6 +22,11 @@ namespace UnityEngine
         /// <summary>The clip last played; null once stopped.</summary>
         public string playing { get; private set; }
 
+        public bool Play()
+        {
+            return Play("default");
+        }
+
         public bool Play(string animation)
         {
             playing = animation;
