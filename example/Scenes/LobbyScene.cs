@@ -49,6 +49,7 @@ public static class LobbyScene
         Market(canvas);
         Chests(canvas);
         Inventory(canvas);
+        Campaign(canvas);
         PopUps(canvas);
     }
 
@@ -173,6 +174,77 @@ public static class LobbyScene
         inventory.inventoryTypeShow = tab;
         inventory.enabled = false;
         inventory.enabled = true;
+    }
+
+    private static void Campaign(Transform canvas)
+    {
+        GameObject panel = Panel("Campaign", canvas);
+        LevelSelectView view = panel.AddComponent<LevelSelectView>();
+        GameObject book = Host.Object("Book", panel.transform);
+        Host.Set(view, "bookObj", book);
+        foreach (string button in new[] { "previousBtn", "nextBtn", "playBtn", "btnRaid" })
+            Host.Set(view, button, Host.Button(button, book.transform));
+        foreach (string text in new[] { "chapterName", "storyText", "coinReward", "expReward", "gemReward" })
+            Host.Set(view, text, Host.Label(text, book.transform));
+        foreach (string part in new[] { "levelPanel", "rewardPanel", "glowFocus", "objectGem" })
+            Host.Object(part, book.transform);
+        Host.Set(view, "levelPanel", book.transform.Find("levelPanel"));
+        Host.Set(view, "rewardPanel", book.transform.Find("rewardPanel"));
+        Host.Set(view, "glowFocus", book.transform.Find("glowFocus").gameObject);
+        Host.Set(view, "objectGem", book.transform.Find("objectGem").gameObject);
+        Toggle normal = Toggle("Normal", book.transform), elite = Toggle("Elite", book.transform);
+        normal.onValueChanged.AddListener(on => { if (on) elite.isOn = false; });
+        elite.onValueChanged.AddListener(on => { if (on) normal.isOn = false; });
+        Host.Set(view, "toggNormal", normal);
+        Host.Set(view, "toggElite", elite);
+        Transform chapters = Host.Object("Chapters", panel.transform).transform;
+        for (int i = 0; i < 2; i++)
+            Host.Object("Place " + (i + 1), chapters).transform.localPosition = new Vector3(200f * i - 100f, 300f, 0f);
+        Host.Set(view, "chapterPanel", chapters);
+        ChapterElement chapter = Host.Prefab("Chapter").AddComponent<ChapterElement>();
+        chapter.gameObject.AddComponent<Button>();
+        Host.Set(view, "chapterElement", Host.Fill(chapter));
+        LevelElement level = Host.Prefab("Level").AddComponent<LevelElement>();
+        level.gameObject.AddComponent<Button>();
+        Transform stars = Host.Object("starParent", level.transform).transform;
+        for (int i = 0; i < 3; i++)
+            Host.Object("Star", stars);
+        Host.Set(view, "levelElement", Host.Fill(level));
+        Host.Set(view, "rewardElement", Host.Fill(Host.Prefab("Reward").AddComponent<RewardElement>()));
+        Host.Set(view, "cam", Object.FindObjectOfType<Camera>());
+        Host.Fill(view);
+        book.SetActive(false);
+
+        LevelReadyView ready = panel.AddComponent<LevelReadyView>();
+        GameObject readyPanel = Host.Object("Ready", panel.transform);
+        Host.Set(ready, "readyPanel", readyPanel);
+        Image[] heroes = new Image[6];
+        for (int i = 0; i < heroes.Length; i++)
+            heroes[i] = Host.Add<Image>("Hero " + (i + 1), readyPanel.transform);
+        Host.Set(ready, "listHeroAvatar", heroes);
+        Host.Set(ready, "listDeckButton", new[] { Host.Button("Crew 1", readyPanel.transform), Host.Button("Crew 2", readyPanel.transform), Host.Button("Crew 3", readyPanel.transform) });
+        Host.Set(ready, "listSkillButton", new[] { Host.Button("Skill 1", readyPanel.transform), Host.Button("Skill 2", readyPanel.transform) });
+        Host.Set(ready, "btnStart", Host.Button("Start", readyPanel.transform));
+        readyPanel.SetActive(false);
+
+        LevelSelectRaidView raid = panel.AddComponent<LevelSelectRaidView>();
+        GameObject raidPanel = Host.Object("Raid", panel.transform);
+        Host.Set(raid, "raidObject", raidPanel);
+        Host.Set(raid, "btnRaid", Host.Button("Raid Again", raidPanel.transform));
+        Host.Set(raid, "elementReward", Host.Fill(Host.Prefab("Drop").AddComponent<RewardItemElement>()));
+        foreach (string text in new[] { "txtCoinBonus", "txtExpBonus", "txtStaminaCost" })
+            Host.Set(raid, text, Host.Label(text, raidPanel.transform));
+        Host.Set(raid, "transElementParent", Host.Object("Drops", raidPanel.transform).transform);
+        Host.Fill(raid);
+        raidPanel.SetActive(false);
+        panel.AddComponent<LevelSelectController>();
+    }
+
+    private static Toggle Toggle(string name, Transform parent)
+    {
+        Toggle toggle = Host.Add<Toggle>(name, parent);
+        toggle.image = toggle.gameObject.AddComponent<Image>();
+        return toggle;
     }
 
     /// <summary>A red dot on a screen's open button; the click hides it.</summary>

@@ -96,6 +96,7 @@ namespace UnityEngine.UI
     public class Selectable : MonoBehaviour
     {
         public bool interactable = true;
+        public Image image;
 
         /// <summary>Interactable itself and not blocked by a parent CanvasGroup.</summary>
         public bool IsInteractable()
