@@ -17,4 +17,5 @@ public class ShopDataController
     public List<ChapterCampaign> listChapterCampaign = new List<ChapterCampaign>();
     public List<LevelUpRewardData> listLevelUpReward = new List<LevelUpRewardData>();
     public List<ChestData> listDataChest = new List<ChestData>();
+    public TowerUpgradeCoinCost towerUpgradeCoinCost;
 }

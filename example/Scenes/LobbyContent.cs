@@ -39,6 +39,8 @@ public static class LobbyContent
             Asset<ShopDataItem>(Armor, "Dragon Armor", i => i.theRarity = Rarity.EPIC),
             Asset<ShopDataItem>(Crown, "Sun Crown", i => i.theRarity = Rarity.EPIC)
         };
+        shop.towerUpgradeCoinCost = ScriptableObject.CreateInstance<TowerUpgradeCoinCost>();
+        shop.towerUpgradeCoinCost.levelCoin = new List<int> { 5000, 10000 };
         shop.evolutionBoard.listRequirePiece = new[] { 10, 20, 40, 80, 160 };
         shop.listBeginLogin = LoginDays(500);
         shop.listDaily = LoginDays(1000);

@@ -50,6 +50,8 @@ public static class LobbyScene
         Chests(canvas);
         Inventory(canvas);
         Campaign(canvas);
+        HeroDeck(canvas);
+        HeroUpgrade(canvas);
         PopUps(canvas);
     }
 
@@ -238,6 +240,64 @@ public static class LobbyScene
         Host.Fill(raid);
         raidPanel.SetActive(false);
         panel.AddComponent<LevelSelectController>();
+    }
+
+    private static void HeroDeck(Transform canvas)
+    {
+        GameObject panel = Panel("Hero Deck", canvas);
+        BattleDeckView view = panel.AddComponent<BattleDeckView>();
+        panel.AddComponent<BattleDeckController>();
+        BattleDeckCardSlot slot = Host.Prefab("Hero Card").AddComponent<BattleDeckCardSlot>();
+        slot.gameObject.AddComponent<Button>();
+        Host.Set(view, "cardSlot", Host.Fill(slot));
+        BattleDeckCharacterDemo demo = Host.Prefab("Crew Place").AddComponent<BattleDeckCharacterDemo>();
+        demo.gameObject.AddComponent<Button>();
+        Host.Set(view, "demoCharacter", Host.Fill(demo));
+        GameObject select = Host.Object("Chosen Card", panel.transform);
+        Host.Set(view, "selectPanel", select);
+        Host.Set(view, "imgSelectBorder", Host.Add<Image>("Border", select.transform));
+        Host.Set(view, "txtSelectLevel", Host.Label("Level", select.transform));
+        Host.Set(view, "btnAdd", Host.Button("Add", select.transform));
+        GameObject pointer = Host.Object("Removal", panel.transform);
+        Host.Set(view, "demoPointer", pointer);
+        Host.Set(view, "btnRemove", Host.Button("Remove", pointer.transform));
+        Host.Set(view, "listCrewButton", new[] { Host.Button("Crew 1", panel.transform), Host.Button("Crew 2", panel.transform), Host.Button("Crew 3", panel.transform) });
+        Host.Fill(view);
+    }
+
+    private static void HeroUpgrade(Transform canvas)
+    {
+        GameObject panel = Panel("Hero Upgrade", canvas);
+        UpgradeView view = panel.AddComponent<UpgradeView>();
+        Button find = Host.Button("Upgrade Or Find", panel.transform);
+        Host.Set(view, "upgradeNFindBtn", find);
+        Host.Set(view, "upgradeNFindTxt", find.GetComponentInChildren<Text>(true));
+        Host.Set(view, "starObject", Host.Prefab("Star"));
+        HeroesUpgradeDemo hero = Host.Fill(Host.Add<HeroesUpgradeDemo>("Hero", panel.transform));
+        Host.Set(view, "demoCharacter", hero);
+        view.scrollRect = Host.Add<UnityEngine.UI.Extensions.HorizontalScrollSnap>("Heroes Scroll", panel.transform);
+        Host.Set(view, "content", view.scrollRect.transform);
+        Host.Set(view, "nextBtn", Host.Button("Next Hero", panel.transform).gameObject);
+        Host.Set(view, "prevBtn", Host.Button("Previous Hero", panel.transform).gameObject);
+        Host.Set(view, "cardElement", Host.Fill(Host.Prefab("Hero Page").AddComponent<UpgradeCardElement>()));
+        Host.Set(view, "toggleStatus", Toggle("Status", panel.transform));
+        Host.Set(view, "toggleSkill", Toggle("Skills", panel.transform));
+        Host.Set(view, "powerUpBtn", Host.Button("Power Up", panel.transform));
+        SkillGroup skill = Host.Prefab("Skill Group").AddComponent<SkillGroup>();
+        Host.Set(skill, "btnUpgrade", Host.Button("Upgrade", skill.transform));
+        Host.Set(view, "skillGroup", Host.Fill(skill));
+        GameObject popUp = Host.Object("Skill Upgrade", panel.transform);
+        Host.Set(view, "popUpSkill", popUp);
+        Host.Set(view, "powerUpgrade", Host.Button("Upgrade Skill", popUp.transform));
+        Host.Button("Close Skill Upgrade", popUp.transform, () => popUp.SetActive(false));
+        Host.Fill(view);
+        popUp.SetActive(false);
+        panel.AddComponent<UpgradeController>();
+
+        Button open = Find(canvas, "Open Hero Upgrade");
+        GameObject dot = Host.Object("Hero Notice", open.transform);
+        Host.Set(open.gameObject.AddComponent<BuildUpNotice>(), "noticeObject", dot);
+        dot.SetActive(false);
     }
 
     private static Toggle Toggle(string name, Transform parent)

@@ -257,7 +257,8 @@ namespace UnityEngine
         {
             Converters = { new ObjectReferenceConverter() },
             ContractResolver = new UnityFieldResolver(),
-            ReferenceLoopHandling = ReferenceLoopHandling.Ignore
+            ReferenceLoopHandling = ReferenceLoopHandling.Ignore,
+            ObjectCreationHandling = ObjectCreationHandling.Replace
         };
 
         public static string ToJson(object obj)

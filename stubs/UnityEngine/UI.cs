@@ -15,6 +15,9 @@ namespace UnityEngine
     public sealed class Canvas : Behaviour
     {
         public Camera worldCamera;
+        public bool overrideSorting;
+        public string sortingLayerName = "Default";
+        public int sortingOrder;
     }
 
     public sealed class Animation : Behaviour
