@@ -31,7 +31,7 @@ public class Gemitem : MonoBehaviour
         if (_currentGemData == null)
             return;
 
-        InAppShop._instace.BuyProduct(_currentGemData.id);
+        InAppShop.instance.BuyProduct(_currentGemData.id);
     }
 
 
@@ -41,9 +41,9 @@ public class Gemitem : MonoBehaviour
     public void Initer(GemData data, string Price = null, string Describ = null)
     {
         _currentGemData = data;
-        _PreviewImg.sprite = _currentGemData._previewImage;
-        PriceText.text = Price == null ? _currentGemData.PriceLocal : Price;
-        DescriptionText.text = Describ == null ? _currentGemData._descriptText : Describ;
+        _PreviewImg.sprite = DataController.Instance.dataResource.listIconGem[(int)_currentGemData.index];
+        PriceText.text = Price == null ? _currentGemData.priceLocal : Price;
+        DescriptionText.text = Describ == null ? _currentGemData.descriptText : Describ;
         _PreviewImg.SetNativeSize();
     }
 }

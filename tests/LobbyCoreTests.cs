@@ -98,7 +98,7 @@ public class LobbyCoreTests : SceneTest
         PopUpManager.instance.AskForExchangeCoin();
         Assert.Equal("4750", Find<Text>("Value").text);
         PopUpManager.instance.AskForBuyGem();
-        Assert.NotNull(Find<Transform>("Shop"));
+        Assert.NotNull(Find<Transform>("Gem Window"));
     }
 
     [Fact]

@@ -49,7 +49,7 @@ public class MarketChestInventoryTests : SceneTest
         Assert.Equal("1", TextOf(slots[3], "amountItem"));
         Assert.Equal("6000", TextOf(slots[3], "textCost"));
         HostLoop.Click(slots[1].GetComponentInChildren<Button>());
-        Assert.NotNull(Find<Transform>("Shop"));
+        Assert.NotNull(Find<Transform>("Gem Window"));
 
         string[] names = slots.Select(s => TextOf(s, "nameItem")).ToArray();
         LoadLobby();
@@ -116,7 +116,7 @@ public class MarketChestInventoryTests : SceneTest
         Assert.Equal(0, profile.mysteryKey);
         Assert.Equal(1, profile.GetQuantityItem((int)DailyQuestTypeId.OPEN_MYSTERY_CHEST));
         HostLoop.Click(mysteryOne);
-        Assert.NotNull(Find<Transform>("Shop"));
+        Assert.NotNull(Find<Transform>("Gem Window"));
 
         PlayerPrefs.SetString("OpenChestCounterSave0", DateTime.Now.AddSeconds(-1).ToBinary().ToString());
         HostLoop.Run(1.1f);

@@ -77,6 +77,37 @@ public static class LobbyContent
         return shop;
     }
 
+    /// <summary>Gem packs: one buy-once, one hot, one granting stamina, one counting for a daily
+    /// quest, and the special offer.</summary>
+    public static GemData[] GemPacks()
+    {
+        return new[]
+        {
+            Pack("gem_starter", GemIndex.SMALL_PACK, "Starter: 100 gems", "$0.99", 100, 0, pack => pack.isOnlyBuyOnce = true),
+            Pack("gem_large", GemIndex.LARGE_PACK, "500 gems", "$4.99", 500, 0, pack => { }),
+            Pack("gem_hot", GemIndex.HOT_PACK, "1200 gems", "$9.99", 1200, 0, pack => pack.isHot = true),
+            Pack("gem_stamina", GemIndex.STAMINA_PACK, "50 gems and 120 stamina", "$1.99", 50, 120, pack =>
+            {
+                pack.isRewardAtDailyQuest = true;
+                pack.typeAddDailyQuest = DailyQuestTypeId.BUY_GEM_PACK;
+            }),
+            Pack("special_offer", GemIndex.SPECIAL_OFFER, "Special: 800 gems", "$2.99", 800, 60, pack => { })
+        };
+    }
+
+    private static GemData Pack(string id, GemIndex index, string text, string price, int gems, int stamina, System.Action<GemData> set)
+    {
+        GemData pack = ScriptableObject.CreateInstance<GemData>();
+        pack.id = id;
+        pack.index = index;
+        pack.descriptText = text;
+        pack.priceLocal = price;
+        pack.amountGem = gems;
+        pack.amountStamina = stamina;
+        set(pack);
+        return pack;
+    }
+
     public static DataResouce Pictures()
     {
         DataResouce resource = new DataResouce();

@@ -12,7 +12,7 @@ public static class LobbyScene
     public static void Build()
     {
         Host.Add<Camera>("Main Camera");
-        CardGameScenes.GlobalData();
+        GlobalDataManager globalData = CardGameScenes.GlobalData();
         DataController data = Host.Add<DataController>("DataController");
         data.shopdataController = LobbyContent.Shop();
         data.dataResource = LobbyContent.Pictures();
@@ -52,6 +52,14 @@ public static class LobbyScene
         Campaign(canvas);
         HeroDeck(canvas);
         HeroUpgrade(canvas);
+        GemData[] packs = LobbyContent.GemPacks();
+        // The GlobalDataManager kept from an earlier scene is the one that stays, so the shop it
+        // opens is this lobby's.
+        Host.Set(GlobalDataManager.Instance != null ? GlobalDataManager.Instance : globalData, "Shopper", GemShop(canvas, packs));
+        SpecialOffer(canvas, packs[4]);
+        Gemitem featured = Host.Add<Gemitem>("Featured Pack", canvas);
+        Host.Set(featured, "BuyBtn", Host.Button("Buy Featured", featured.transform));
+        Host.Fill(featured);
         PopUps(canvas);
     }
 
@@ -298,6 +306,42 @@ public static class LobbyScene
         GameObject dot = Host.Object("Hero Notice", open.transform);
         Host.Set(open.gameObject.AddComponent<BuildUpNotice>(), "noticeObject", dot);
         dot.SetActive(false);
+    }
+
+    /// <summary>The gem shop: its controller stays active, the window it fills is what opens.</summary>
+    private static GameObject GemShop(Transform canvas, GemData[] packs)
+    {
+        InAppView view = Host.Add<InAppView>("Gem Shop", canvas);
+        view.gameObject.AddComponent<InAppData>().gemDatas = packs;
+        GameObject window = Host.Object("Gem Window", view.transform);
+        Host.Set(view, "WindowObject", window);
+        RectTransform grid = (RectTransform)Host.Object("Packs", window.transform).transform;
+        grid.gameObject.AddComponent<GridLayoutGroup>().constraintCount = 2;
+        Host.Set(view, "parentGemItem", grid);
+        Host.Button("Close Shop", window.transform, () => view.SetWindownOnOff(false));
+        GemItem item = Host.Prefab("Gem Pack").AddComponent<GemItem>();
+        Host.Set(item, "BuyBtn", Host.Button("Buy", item.transform));
+        Host.Set(view, "gemItem", Host.Fill(item));
+        view.gameObject.AddComponent<InAppShop>();
+        window.SetActive(false);
+        return window;
+    }
+
+    private static void SpecialOffer(Transform canvas, GemData offer)
+    {
+        GameObject panel = Panel("Special Offer", canvas);
+        SpecialOfferView view = panel.AddComponent<SpecialOfferView>();
+        Host.Set(view, "btnBuy", Host.Button("Buy Offer", panel.transform));
+        Host.Set(view, "listGameObjectBanner", new[] { Host.Object("Banner Heroes", panel.transform), Host.Object("Banner Gems", panel.transform) });
+        Host.Set(view, "spr3in1", new Sprite("3 in 1"));
+        Host.Set(view, "spr4in1", new Sprite("4 in 1"));
+        Host.Set(view, "showTodayToggle", Toggle("Not Today", panel.transform));
+        Host.Fill(view);
+        Host.Fill(Host.Add<StarterPackItemElement>("Pack Content", panel.transform));
+        SpecialOffController controller = panel.AddComponent<SpecialOffController>();
+        Host.Set(controller, "offer", offer);
+        Host.Set(controller, "bannerIndex", 1);
+        Host.Set(controller, "is3in1", true);
     }
 
     private static Toggle Toggle(string name, Transform parent)
