@@ -11,15 +11,6 @@ public class CampaignTests : SceneTest
         PlayerPrefs.SetInt(StringHelper.keyLevelId(level, difficulty), stars);
     }
 
-    private static ProfileUserController OpenCampaign()
-    {
-        Host.Load(LobbyScene.Name);
-        HostLoop.Frame();
-        HostLoop.Click(Find<Button>("Open Campaign"));
-        HostLoop.Frame();
-        return DataController.Instance.userController;
-    }
-
     private static void OpenChapter(int index)
     {
         HostLoop.Click(Object.FindObjectsOfType<ChapterElement>()[index].GetComponent<Button>());
@@ -34,14 +25,14 @@ public class CampaignTests : SceneTest
     [Fact]
     public void ChaptersOpenInOrderAndTheBookShowsTheReachableLevels()
     {
-        OpenCampaign();
+        LoadLobbyAndOpen("Campaign");
         ChapterElement[] chapters = Object.FindObjectsOfType<ChapterElement>();
         Assert.True(chapters[0].GetComponent<Button>().interactable);
         Assert.False(chapters[1].GetComponent<Button>().interactable);
 
         Stars(1, 2);
         Stars(2, 1);
-        OpenCampaign();
+        LoadLobbyAndOpen("Campaign");
         OpenChapter(0);
         Assert.Equal("Chapter 1 The Border", Find<Text>("chapterName").text);
         Assert.Equal("The story of The Border", Find<Text>("storyText").text);
@@ -52,7 +43,7 @@ public class CampaignTests : SceneTest
         Assert.NotNull(Find<Transform>("objectGem"));
 
         Stars(3, 1);
-        OpenCampaign();
+        LoadLobbyAndOpen("Campaign");
         Assert.True(Object.FindObjectsOfType<ChapterElement>()[1].GetComponent<Button>().interactable);
     }
 
@@ -62,7 +53,7 @@ public class CampaignTests : SceneTest
         Stars(1, 3);
         Stars(2, 1);
         Stars(3, 1);
-        OpenCampaign();
+        LoadLobbyAndOpen("Campaign");
         OpenChapter(0);
         Assert.Null(Find<Button>("previousBtn"));
         Assert.NotNull(Find<Button>("nextBtn"));
@@ -92,7 +83,7 @@ public class CampaignTests : SceneTest
     [Fact]
     public void ReadyPanelChangesCrewAndSkillAndPlaySpendsStamina()
     {
-        ProfileUserController profile = OpenCampaign();
+        ProfileUserController profile = LoadLobbyAndOpen("Campaign");
         OpenChapter(0);
         HostLoop.Click(Find<Button>("playBtn"));
         Assert.Equal("Warrior", Find<Image>("Hero 1").sprite.name);
@@ -121,7 +112,7 @@ public class CampaignTests : SceneTest
     public void RaidSpendsStaminaGrantsAndRollsEachDrop()
     {
         Stars(1, 3);
-        ProfileUserController profile = OpenCampaign();
+        ProfileUserController profile = LoadLobbyAndOpen("Campaign");
         OpenChapter(0);
         HostLoop.Click(Levels()[0].GetComponent<Button>());
         HostLoop.Click(Find<Button>("btnRaid"));

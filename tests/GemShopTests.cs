@@ -6,18 +6,6 @@ using Xunit;
 
 public class GemShopTests : SceneTest
 {
-    private static ProfileUserController LoadLobby()
-    {
-        Host.Load(LobbyScene.Name);
-        HostLoop.Frame();
-        return DataController.Instance.userController;
-    }
-
-    private static string TextOf(Component owner, string name)
-    {
-        return owner.GetComponentsInChildren<Text>(true).First(t => t.name == name).text;
-    }
-
     [Fact]
     public void ShopListsPacksAndGrantsOnlyPaidPurchases()
     {

@@ -7,15 +7,6 @@ using Xunit;
 
 public class HeroTests : SceneTest
 {
-    private static ProfileUserController Open(string screen)
-    {
-        Host.Load(LobbyScene.Name);
-        HostLoop.Frame();
-        HostLoop.Click(Find<Button>("Open " + screen));
-        HostLoop.Frame();
-        return DataController.Instance.userController;
-    }
-
     private static bool[] CrewShown()
     {
         return Object.FindObjectsOfType<BattleDeckCharacterDemo>().Select(d => d.IsHasCharacterInside).ToArray();
@@ -24,7 +15,7 @@ public class HeroTests : SceneTest
     [Fact]
     public void DeckListsOwnedHeroesAddsRemovesSwitchesAndSaves()
     {
-        ProfileUserController profile = Open("Hero Deck");
+        ProfileUserController profile = LoadLobbyAndOpen("Hero Deck");
         Assert.Single(Object.FindObjectsOfType<BattleDeckCardSlot>());
         Assert.Equal(new[] { true, false, false, false, false, false }, CrewShown());
 
@@ -47,7 +38,7 @@ public class HeroTests : SceneTest
         HostLoop.Click(Find<Button>("Crew 1"));
         Assert.True(CrewShown()[1]);
 
-        profile = Open("Hero Deck");
+        profile = LoadLobbyAndOpen("Hero Deck");
         Assert.Equal(new[] { IDHeroes.NONE, IDHeroes.ARCHER }, profile.GetCurrentHeroDeck().listHeroes.Take(2));
         Assert.Equal(new[] { false, true, false, false, false, false }, CrewShown());
     }
@@ -55,7 +46,7 @@ public class HeroTests : SceneTest
     [Fact]
     public void HeroPagesShowEachHeroDimmedUntilOwned()
     {
-        Open("Hero Upgrade");
+        LoadLobbyAndOpen("Hero Upgrade");
         Assert.Equal(3, Object.FindObjectsOfType<UpgradeCardElement>().Length);
         Assert.Equal("Warrior", Find<Text>("nameCharacter").text);
         Assert.Equal("Human", Find<Image>("raceCharacter").sprite.name);
@@ -79,7 +70,7 @@ public class HeroTests : SceneTest
     [Fact]
     public void PiecesGetTheUnitOrEvolveAndTooFewSayFind()
     {
-        ProfileUserController profile = Open("Hero Upgrade");
+        ProfileUserController profile = LoadLobbyAndOpen("Hero Upgrade");
         Button upgrade = Find<Button>("Upgrade Or Find");
         HostLoop.Click(upgrade);
         Assert.Equal("Find", Find<Text>("Title").text);
@@ -103,7 +94,7 @@ public class HeroTests : SceneTest
         HeroesInventory warrior = profile.GetHeroInventory((int)IDHeroes.WARRIOR);
         warrior.levelRarity = 5;
         profile.SaveHero(warrior);
-        Open("Hero Upgrade");
+        LoadLobbyAndOpen("Hero Upgrade");
         Assert.Equal("LEGENDED", Find<Button>("Upgrade Or Find").GetComponentInChildren<Text>().text);
         Assert.False(Find<Button>("Upgrade Or Find").interactable);
     }
@@ -111,7 +102,7 @@ public class HeroTests : SceneTest
     [Fact]
     public void PowerUpAndSkillUpgradeCostCoinsWithinTheirLimits()
     {
-        ProfileUserController profile = Open("Hero Upgrade");
+        ProfileUserController profile = LoadLobbyAndOpen("Hero Upgrade");
         HeroesInventory warrior = profile.GetHeroInventory((int)IDHeroes.WARRIOR);
         HostLoop.Click(Find<Button>("Power Up"));
         Assert.Equal(1, warrior.level);
@@ -143,21 +134,21 @@ public class HeroTests : SceneTest
     [Fact]
     public void BuildUpNoticeShowsOnlyWhenSomethingCanBeDone()
     {
-        ProfileUserController profile = Open("Hero Deck");
+        ProfileUserController profile = LoadLobbyAndOpen("Hero Deck");
         Assert.Null(Find<Transform>("Hero Notice"));
 
         profile.AddCoin(100);
-        Open("Hero Deck");
+        LoadLobbyAndOpen("Hero Deck");
         Assert.NotNull(Find<Transform>("Hero Notice"));
 
         profile.AddCoin(-100);
         profile.AddQuantityItem(LobbyContent.Sword, 1);
-        Open("Hero Deck");
+        LoadLobbyAndOpen("Hero Deck");
         Assert.NotNull(Find<Transform>("Hero Notice"));
 
         profile.AddQuantityItem(LobbyContent.Sword, -1);
         profile.AddQuantityItem(LobbyContent.WarriorCard, 10);
-        Open("Hero Deck");
+        LoadLobbyAndOpen("Hero Deck");
         Assert.NotNull(Find<Transform>("Hero Notice"));
 
         profile.AddQuantityItem(LobbyContent.WarriorCard, -10);
@@ -165,12 +156,12 @@ public class HeroTests : SceneTest
         warrior.level = 100;
         profile.SaveHero(warrior);
         profile.AddCoin(5000);
-        Open("Hero Deck");
+        LoadLobbyAndOpen("Hero Deck");
         Assert.NotNull(Find<Transform>("Hero Notice"));
 
         profile.AddCoin(-5000);
         GameMannager.IsHasNewHero = true;
-        Open("Hero Deck");
+        LoadLobbyAndOpen("Hero Deck");
         Assert.NotNull(Find<Transform>("Hero Notice"));
     }
 }

@@ -10,13 +10,6 @@ using Xunit;
 
 public class LobbyCoreTests : SceneTest
 {
-    private static ProfileUserController LoadLobby()
-    {
-        Host.Load(LobbyScene.Name);
-        HostLoop.Frame();
-        return DataController.Instance.userController;
-    }
-
     [Fact]
     public void ProfileIsStoredOneWalletAndSurvivesReload()
     {

@@ -5,15 +5,6 @@ using Xunit;
 
 public class LobbyRewardTests : SceneTest
 {
-    private static ProfileUserController Open(string screen)
-    {
-        Host.Load(LobbyScene.Name);
-        HostLoop.Frame();
-        HostLoop.Click(Find<Button>("Open " + screen));
-        HostLoop.Frame();
-        return DataController.Instance.userController;
-    }
-
     private static T Part<T>(Component row, string name) where T : Component
     {
         return row.GetComponentsInChildren<T>(true).First(c => c.name == name);
@@ -22,7 +13,7 @@ public class LobbyRewardTests : SceneTest
     [Fact]
     public void FirstWeekGrantsTheStoredDayGreysThePastAndMovesOn()
     {
-        ProfileUserController profile = Open("First Week");
+        ProfileUserController profile = LoadLobbyAndOpen("First Week");
         BeginDayElement[] days = Object.FindObjectsOfType<BeginDayElement>();
         Assert.Equal(7, days.Length);
         Assert.Equal("Day 3", Part<Text>(days[2], "txtDayName").text);
@@ -31,7 +22,7 @@ public class LobbyRewardTests : SceneTest
         Assert.Equal(500, profile.coin);
         Assert.Equal(1, PlayerPrefs.GetInt("BeginDailyLoginDayLog"));
 
-        profile = Open("First Week");
+        profile = LoadLobbyAndOpen("First Week");
         days = Object.FindObjectsOfType<BeginDayElement>();
         Assert.Equal(20, profile.gem);
         Assert.Equal("Gray", Part<Image>(days[0], "imgBaseData").material.name);
@@ -44,7 +35,7 @@ public class LobbyRewardTests : SceneTest
     public void DailyLoginCollectsTodayOnceAndWrapsAfterTheLastDay()
     {
         PlayerPrefs.SetInt("DailyLoginDayLog", 2);
-        ProfileUserController profile = Open("Daily Login");
+        ProfileUserController profile = LoadLobbyAndOpen("Daily Login");
         DailyElement[] days = Object.FindObjectsOfType<DailyElement>();
         Assert.True(Part<Transform>(days[1], "receivedObj").gameObject.activeSelf);
         Assert.True(Part<Transform>(days[2], "glowObj").gameObject.activeSelf);
@@ -57,7 +48,7 @@ public class LobbyRewardTests : SceneTest
         Assert.Equal(3, PlayerPrefs.GetInt("DailyLoginDayLog"));
 
         PlayerPrefs.SetInt("DailyLoginDayLog", 6);
-        profile = Open("Daily Login");
+        profile = LoadLobbyAndOpen("Daily Login");
         HostLoop.Click(Find<Button>("Collect"));
         Assert.Equal(7000, profile.coin);
         Assert.Equal(0, PlayerPrefs.GetInt("DailyLoginDayLog"));
@@ -66,7 +57,7 @@ public class LobbyRewardTests : SceneTest
     [Fact]
     public void DailyQuestsShowProgressClaimSortAndNotify()
     {
-        ProfileUserController profile = Open("Daily Quests");
+        ProfileUserController profile = LoadLobbyAndOpen("Daily Quests");
         DailyQuestUIElement[] rows = Object.FindObjectsOfType<DailyQuestUIElement>();
         Assert.Equal("Open a gold chest", Part<Text>(rows[0], "txtDescription").text);
         Assert.Equal("1000", Part<Text>(rows[0], "txtAmount").text);
@@ -92,14 +83,14 @@ public class LobbyRewardTests : SceneTest
         Assert.False(rows[1].gameObject.activeSelf);
 
         profile.AddQuantityItem((int)DailyQuestTypeId.OPEN_GOLD_CHEST, 3);
-        Open("Daily Quests");
+        LoadLobbyAndOpen("Daily Quests");
         Assert.True(Find<Button>("Complete All").interactable);
     }
 
     [Fact]
     public void ProcessQuestClaimsStepByStepUntilReceived()
     {
-        ProfileUserController profile = Open("Process Quests");
+        ProfileUserController profile = LoadLobbyAndOpen("Process Quests");
         ProcessQuestElement gold = Object.FindObjectsOfType<ProcessQuestElement>()[0];
         Assert.Equal("Process : 0/1", Part<Text>(gold, "Label").text);
         Assert.False(Part<Button>(gold, "Claim").interactable);

@@ -6,24 +6,6 @@ using Xunit;
 
 public class MarketChestInventoryTests : SceneTest
 {
-    private static ProfileUserController LoadLobby()
-    {
-        Host.Load(LobbyScene.Name);
-        HostLoop.Frame();
-        return DataController.Instance.userController;
-    }
-
-    private static void Open(string screen)
-    {
-        HostLoop.Click(Find<Button>("Open " + screen));
-        HostLoop.Frame();
-    }
-
-    private static string TextOf(Component row, string name)
-    {
-        return row.GetComponentsInChildren<Text>(true).First(t => t.name == name).text;
-    }
-
     [Fact]
     public void MarketSellsAtDoublingPricesRerollsAndKeepsItsList()
     {

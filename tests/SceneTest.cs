@@ -1,4 +1,6 @@
+using System.Linq;
 using UnityEngine;
+using UnityEngine.UI;
 using Xunit;
 
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
@@ -19,5 +21,31 @@ public abstract class SceneTest
                 return c;
         }
         return null;
+    }
+
+    protected static ProfileUserController LoadLobby()
+    {
+        Host.Load(LobbyScene.Name);
+        HostLoop.Frame();
+        return DataController.Instance.userController;
+    }
+
+    /// <summary>Clicks the lobby button that opens the screen.</summary>
+    protected static void Open(string screen)
+    {
+        HostLoop.Click(Find<Button>("Open " + screen));
+        HostLoop.Frame();
+    }
+
+    protected static ProfileUserController LoadLobbyAndOpen(string screen)
+    {
+        ProfileUserController profile = LoadLobby();
+        Open(screen);
+        return profile;
+    }
+
+    protected static string TextOf(Component owner, string name)
+    {
+        return owner.GetComponentsInChildren<Text>(true).First(t => t.name == name).text;
     }
 }
