@@ -26,17 +26,6 @@ namespace UnityEngine
             set { owner.name = value; }
         }
 
-        public string tag
-        {
-            get { return owner.tag; }
-            set { owner.tag = value; }
-        }
-
-        public bool CompareTag(string t)
-        {
-            return owner.tag == t;
-        }
-
         public T GetComponent<T>()
         {
             return owner.GetComponent<T>();
@@ -47,11 +36,6 @@ namespace UnityEngine
             return owner.GetComponent(type);
         }
 
-        public T[] GetComponents<T>()
-        {
-            return owner.GetComponents<T>();
-        }
-
         public T GetComponentInChildren<T>(bool includeInactive = false)
         {
             return owner.GetComponentInChildren<T>(includeInactive);
@@ -60,11 +44,6 @@ namespace UnityEngine
         public T[] GetComponentsInChildren<T>(bool includeInactive = false)
         {
             return owner.GetComponentsInChildren<T>(includeInactive);
-        }
-
-        public T GetComponentInParent<T>()
-        {
-            return owner.GetComponentInParent<T>();
         }
     }
 

@@ -14,19 +14,10 @@ namespace UnityEngine
         public static float timeScale = 1f;
         public static float time { get; private set; }
         public static float deltaTime { get; private set; }
-        public static float unscaledTime { get; private set; }
-        public static float unscaledDeltaTime { get; private set; }
         public static int frameCount { get; private set; }
-
-        public static float realtimeSinceStartup
-        {
-            get { return unscaledTime; }
-        }
 
         internal static void Advance(float seconds)
         {
-            unscaledDeltaTime = seconds;
-            unscaledTime += seconds;
             deltaTime = seconds * timeScale;
             time += deltaTime;
             frameCount++;
@@ -35,7 +26,7 @@ namespace UnityEngine
         internal static void Reset()
         {
             timeScale = 1f;
-            time = deltaTime = unscaledTime = unscaledDeltaTime = 0f;
+            time = deltaTime = 0f;
             frameCount = 0;
         }
     }
@@ -119,11 +110,6 @@ namespace UnityEngine
         public static void Log(object message)
         {
             Console.WriteLine(message);
-        }
-
-        public static void LogWarning(object message)
-        {
-            Console.WriteLine("Warning: " + message);
         }
 
         public static void LogError(object message)

@@ -12,9 +12,6 @@ namespace UnityEngine
         private bool active = true;
         private readonly Transform ownTransform;
 
-        public string tag = "Untagged";
-        public int layer;
-
         public GameObject() : this("New Game Object")
         {
         }
@@ -67,11 +64,6 @@ namespace UnityEngine
             bool was = activeInHierarchy;
             active = value;
             World.HierarchyActiveChanged(this, was);
-        }
-
-        public bool CompareTag(string t)
-        {
-            return tag == t;
         }
 
         public T AddComponent<T>() where T : Component
@@ -141,17 +133,6 @@ namespace UnityEngine
             found.AddRange(go.GetComponents<T>());
             for (int i = 0; i < go.transform.childCount; i++)
                 Collect(go.transform.GetChild(i).gameObject, includeInactive, found);
-        }
-
-        public T GetComponentInParent<T>()
-        {
-            for (Transform t = ownTransform; t != null; t = t.parent)
-            {
-                T c = t.gameObject.GetComponent<T>();
-                if (c != null)
-                    return c;
-            }
-            return default(T);
         }
     }
 }

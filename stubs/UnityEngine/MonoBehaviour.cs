@@ -21,11 +21,6 @@ namespace UnityEngine
             World.StopCoroutines(this, routine);
         }
 
-        public void StopAllCoroutines()
-        {
-            World.StopCoroutines(this, null);
-        }
-
         public void Invoke(string methodName, float time)
         {
             World.AddInvoke(this, methodName, time, -1f);
@@ -44,16 +39,6 @@ namespace UnityEngine
         public void CancelInvoke(string methodName)
         {
             World.CancelInvoke(this, methodName);
-        }
-
-        public bool IsInvoking(string methodName)
-        {
-            return World.IsInvoking(this, methodName);
-        }
-
-        public static void print(object message)
-        {
-            Debug.Log(message);
         }
     }
 
@@ -81,25 +66,11 @@ namespace UnityEngine
         }
     }
 
-    public sealed class WaitForEndOfFrame : YieldInstruction
-    {
-    }
-
     public sealed class WaitUntil : YieldInstruction
     {
         internal readonly System.Func<bool> predicate;
 
         public WaitUntil(System.Func<bool> predicate)
-        {
-            this.predicate = predicate;
-        }
-    }
-
-    public sealed class WaitWhile : YieldInstruction
-    {
-        internal readonly System.Func<bool> predicate;
-
-        public WaitWhile(System.Func<bool> predicate)
         {
             this.predicate = predicate;
         }

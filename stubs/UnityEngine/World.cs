@@ -316,8 +316,6 @@ namespace UnityEngine
         private static GameObject CloneTree(GameObject source, Transform parent, Dictionary<Object, Object> map)
         {
             GameObject go = new GameObject(source.name);
-            go.tag = source.tag;
-            go.layer = source.layer;
             map[source] = go;
             map[source.transform] = go.transform;
             if (parent != null)
@@ -385,9 +383,6 @@ namespace UnityEngine
             WaitUntil until = c.waitingFor as WaitUntil;
             if (until != null)
                 return until.predicate();
-            WaitWhile whileTrue = c.waitingFor as WaitWhile;
-            if (whileTrue != null)
-                return !whileTrue.predicate();
             Coroutine other = c.waitingFor as Coroutine;
             if (other != null)
                 return other.done;
@@ -416,11 +411,6 @@ namespace UnityEngine
         internal static void CancelInvoke(MonoBehaviour owner, string method)
         {
             invokes.RemoveAll(i => i.owner == (object)owner && (method == null || i.method == method));
-        }
-
-        internal static bool IsInvoking(MonoBehaviour owner, string method)
-        {
-            return invokes.Exists(i => i.owner == (object)owner && i.method == method);
         }
 
         // ---- scenes ----
