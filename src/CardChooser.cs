@@ -219,6 +219,9 @@ public class CardChooser : MonoBehaviour
         _currentCard.UpgradeLevel();
         // The level is raised first, then the required copies are taken from the owned count.
         _currentCard.AddCard(-CardRequire);
+        Constant.AddInt(USER_DATA.USER_DATA_COINS, -coinRequire);
+        // The tile re-reads its card so it shows, and next asks, the new level's requirement.
+        FollowPos.GetComponent<CardElement>().InitData(_currentCard);
         OnUnChoose();
     }
 }

@@ -278,6 +278,8 @@ public class GlobalDataManager : MonoBehaviour
 
     public void UnlockNextLevel()
     {
+        Zones zone = NormalZone[currentZoneIndex];
+        Constant.SetInt(zone.nameOfZone + zone.currentLvIndex, 3);
     }
 
     public Sprite GetNumber(int number)
@@ -344,16 +346,22 @@ public class GlobalDataManager : MonoBehaviour
 
         currentZoneIndex = Constant.GetInOf(keyCurrentZone);
 
-        // First-time setup runs before max stamina is recalculated below, so the starting current
-        // stamina comes from whatever max value was already stored.
-        if (Constant.isFirstTimePlayGame())
+        // A first start sets level 1 before max stamina is worked out from it, then fills current
+        // stamina up to that max.
+        bool isFirstTime = Constant.isFirstTimePlayGame();
+        if (isFirstTime)
         {
-            SetUpFirstTimePlay();
+            Constant.SetInt(USER_DATA.USER_DATA_LEVEL, 1);
         }
 
         // Max stamina is 60 at level 1 and goes up by one per level, for example 64 at level 5.
         int StartStamina = 60 + Constant.GetInt(USER_DATA.USER_DATA_LEVEL) - 1;
         Constant.SetInt(USER_DATA.USER_DATA_MAX_STAMINA, StartStamina);
+
+        if (isFirstTime)
+        {
+            SetUpFirstTimePlay();
+        }
     }
 
     public void OpenShop()
@@ -381,7 +389,6 @@ public class GlobalDataManager : MonoBehaviour
 
     private void SetUpFirstTimePlay()
     {
-        Constant.SetInt(USER_DATA.USER_DATA_LEVEL, 1);
         Constant.SetInt(USER_DATA.USER_DATA_CURRENT_STAMINA, Constant.GetInt(USER_DATA.USER_DATA_MAX_STAMINA));
         Constant.SetFirstTimePlay();
     }

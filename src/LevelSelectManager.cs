@@ -148,6 +148,7 @@ public class LevelSelectManager : BaseScene
         Level _level = _currentZone.GetCurrentLv;
         // Records the selected level globally so the gameplay scene can read it after loading.
         GlobalDataManager.Instance.GetCurrentLevel = _level;
+        GlobalDataManager.Instance.currentZoneIndex = currentIndexZone;
         if (_level._cardReward == null)
         {
             _rewardCard.color = Color.clear;

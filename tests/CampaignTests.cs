@@ -84,6 +84,7 @@ public class CampaignTests : SceneTest
     public void ReadyPanelChangesCrewAndSkillAndPlaySpendsStamina()
     {
         ProfileUserController profile = LoadLobbyAndOpen("Campaign");
+        Constant.SetInt(USER_DATA.USER_DATA_CURRENT_STAMINA, 0);
         OpenChapter(0);
         HostLoop.Click(Find<Button>("playBtn"));
         Assert.Equal("Warrior", Find<Image>("Hero 1").sprite.name);
@@ -113,6 +114,7 @@ public class CampaignTests : SceneTest
     {
         Stars(1, 3);
         ProfileUserController profile = LoadLobbyAndOpen("Campaign");
+        Constant.SetInt(USER_DATA.USER_DATA_CURRENT_STAMINA, 0);
         OpenChapter(0);
         HostLoop.Click(Levels()[0].GetComponent<Button>());
         HostLoop.Click(Find<Button>("btnRaid"));

@@ -66,7 +66,7 @@ public class CardGameTests : SceneTest
     public void UpgradeNeedsCopiesThenCoins()
     {
         CardGameContent.Load();
-        CardGameContent.Knight.AddCard(1);
+        CardGameContent.Knight.AddCard(5);
         Host.Load(CardGameScenes.CardSelect);
         HostLoop.Frame();
 
@@ -78,18 +78,26 @@ public class CardGameTests : SceneTest
         Assert.Equal("100", Find<Button>("Upgrade").GetComponentInChildren<Text>().text);
         HostLoop.Click(Find<Button>("Upgrade"));
         Assert.Equal(0, CardGameContent.Knight.Level());
-        Assert.Equal(2, CardGameContent.Knight.numberCard());
+        Assert.Equal(6, CardGameContent.Knight.numberCard());
 
-        Constant.SetInt(USER_DATA.USER_DATA_COINS, 100);
+        Constant.SetInt(USER_DATA.USER_DATA_COINS, 150);
         HostLoop.Click(Find<Button>("Upgrade"));
         Assert.Equal(1, CardGameContent.Knight.Level());
-        Assert.Equal(0, CardGameContent.Knight.numberCard());
+        Assert.Equal(4, CardGameContent.Knight.numberCard());
+        Assert.Equal(50, Constant.GetInt(USER_DATA.USER_DATA_COINS));
+        Assert.Equal("4/4", TextOf(Tile(CardGameContent.Knight, true), "numberCard"));
+        HostLoop.Click(Tile(CardGameContent.Knight, true).GetComponent<Button>());
+        Assert.Equal("200", Find<Button>("Upgrade").GetComponentInChildren<Text>().text);
     }
 
     [Fact]
-    public void ZoneSelectMovesOpensSelectsAndChecksStamina()
+    public void NewPlayerHasFullStaminaThenZoneSelectMovesOpensSelectsAndChecksStamina()
     {
-        Host.Load(CardGameScenes.ZoneSelect);
+        Host.Load(CardGameScenes.MainMenu);
+        HostLoop.Frame();
+        Assert.Equal("60", Find<Text>("Stamina").text);
+        Assert.Equal(60, Constant.GetInt(USER_DATA.USER_DATA_MAX_STAMINA));
+        HostLoop.Click(Find<Button>("Battle"));
         HostLoop.Frame();
         Constant.SetInt(USER_DATA.USER_DATA_CURRENT_STAMINA, 5);
 
@@ -123,11 +131,9 @@ public class CardGameTests : SceneTest
     }
 
     [Fact]
-    public void BattleSpawnsByManaFightsAndWins()
+    public void BattleSpawnsByManaFightsWinsAndStoresThreeStars()
     {
         Host.Load(CardGameScenes.GamePlay);
-        Level level = CardGameContent.Zones[0]._levels[0];
-        GlobalDataManager.Instance.GetCurrentLevel = level;
         HostLoop.Frame();
         Assert.Equal(2, Object.FindObjectsOfType<Character>().Length);
 
@@ -158,6 +164,13 @@ public class CardGameTests : SceneTest
         Assert.Equal(100, Constant.GetInt(USER_DATA.USER_DATA_COINS));
         Assert.Equal(5, Constant.GetInt(USER_DATA.USER_DATA_PLAYER_EXP));
         Assert.InRange(CardGameContent.Giant.numberCard(), 1, 3);
+
+        HostLoop.Click(Find<Button>("Zones"));
+        HostLoop.ReleaseMouseOver(Find<ZoneOnScene>("Green Valley").gameObject);
+        HostLoop.Frame();
+        Assert.Equal(CardGameScenes.ZoneSelect, SceneManager.GetActiveScene().name);
+        Assert.All(Find<Transform>("Level 1").GetComponentsInChildren<Image>(), star => Assert.Equal("StarOn", star.sprite.name));
+        Assert.Equal("StarOff", Find<Transform>("Level 2").GetComponentsInChildren<Image>()[0].sprite.name);
     }
 
     [Fact]
@@ -180,6 +193,7 @@ public class CardGameTests : SceneTest
         Assert.NotNull(Find<Text>("Lose"));
         Assert.Null(Find<Text>("Win"));
         Assert.Equal(0, Constant.GetInt(USER_DATA.USER_DATA_COINS));
+        Assert.Equal(0, CardGameContent.Zones[0].StarOfLvl(0));
     }
 
     [Fact]
@@ -207,7 +221,7 @@ public class CardGameTests : SceneTest
         HostLoop.Click(Find<Button>("Buy Stamina"));
         Assert.Equal("120", Find<Text>("Value").text);
         HostLoop.Click(Find<Button>("Exchange"));
-        Assert.Equal(120, Constant.GetInt(USER_DATA.USER_DATA_CURRENT_STAMINA));
+        Assert.Equal(180, Constant.GetInt(USER_DATA.USER_DATA_CURRENT_STAMINA));
         Assert.Equal(990, Constant.GetInt(USER_DATA.USER_DATA_GEM));
     }
 

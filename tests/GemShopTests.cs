@@ -31,7 +31,7 @@ public class GemShopTests : SceneTest
         Assert.False(packs[0].gameObject.activeSelf);
         HostLoop.Click(packs[3].GetComponentInChildren<Button>());
         Assert.Equal(150, profile.gem);
-        Assert.Equal(120, profile.stamina);
+        Assert.Equal(180, profile.stamina);
         Assert.Equal(1, profile.GetQuantityItem((int)DailyQuestTypeId.BUY_GEM_PACK));
 
         LoadLobby();
@@ -69,7 +69,7 @@ public class GemShopTests : SceneTest
         BillingStore.Instance.AnswerPaidForTest();
         HostLoop.Click(Find<Button>("Buy Offer"));
         Assert.Equal(800, profile.gem);
-        Assert.Equal(60, profile.stamina);
+        Assert.Equal(120, profile.stamina);
 
         Assert.True(SpecialOffController.AllowShowToday());
         HostLoop.Click(Find<Toggle>("Not Today"));

@@ -33,7 +33,7 @@ public class LobbyCoreTests : SceneTest
         profile = LoadLobby();
         Assert.Equal(600, profile.coin);
         Assert.Equal(20, profile.gem);
-        Assert.Equal(30, profile.stamina);
+        Assert.Equal(90, profile.stamina);
         Assert.Equal(2, profile.commonKey);
         Assert.Equal(1, profile.mysteryKey);
         Assert.Equal(3, profile.GetQuantityItem(LobbyContent.Sword));
@@ -50,7 +50,7 @@ public class LobbyCoreTests : SceneTest
         Assert.Equal(1, Constant.GetInt(USER_DATA.USER_DATA_LEVEL));
         profile.AddExp(20);
         Assert.Equal(2, Constant.GetInt(USER_DATA.USER_DATA_LEVEL));
-        Assert.Equal(20, profile.stamina);
+        Assert.Equal(80, profile.stamina);
         Assert.Equal(1000, profile.coin);
         Assert.True(profile.IsThisHeroUnlocked((int)IDHeroes.ARCHER));
         HostLoop.Frame();

@@ -160,7 +160,12 @@ public static class CardGameScenes
     public static void BuildGamePlay()
     {
         Host.Add<Camera>("Main Camera");
-        GlobalData();
+        GlobalDataManager data = GlobalData();
+        // Started alone, no level is chosen yet: the first zone's level, the first on a new world,
+        // as the zone select would choose. The kept GlobalDataManager, if any, is the one read.
+        GlobalDataManager kept = GlobalDataManager.Instance != null ? GlobalDataManager.Instance : data;
+        if (kept.GetCurrentLevel == null)
+            kept.GetCurrentLevel = CardGameContent.Zones[0].GetCurrentLv;
         GameManager game = Host.Add<GameManager>("GamePlay");
         PrefabManager prefabs = game.gameObject.AddComponent<PrefabManager>();
         GameObject unit = Host.Prefab("Character");
@@ -188,6 +193,7 @@ public static class CardGameScenes
         Host.Set(game, "ExpGain", Host.Label("Exp", over.transform));
         Host.Set(game, "RewardCard", Host.Add<Image>("Reward", over.transform));
         Host.Set(game, "RewardText", Host.Label("Reward Count", over.transform));
+        Move("Zones", over.transform, ZoneSelect);
         Host.Set(game, "PausePanel", Host.Label("Paused", canvas, "Paused").gameObject);
         Host.Fill(game);
         over.SetActive(false);
