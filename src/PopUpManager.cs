@@ -22,6 +22,8 @@ public class PopUpManager : MonoBehaviour
     private Text txtAskTitle, txtAskContent;
     [SerializeField]
     private Button btnYes, btnNo;
+    [SerializeField]
+    private GameObject beginDailyPanel, dailyLoginPanel;
 
     private Action onYes, onNo;
 
@@ -31,6 +33,28 @@ public class PopUpManager : MonoBehaviour
         btnOk.onClick.AddListener(() => confirmPanel.SetActive(false));
         btnYes.onClick.AddListener(() => Answer(onYes));
         btnNo.onClick.AddListener(() => Answer(onNo));
+    }
+
+    /// <summary>
+    /// The login screens open by themselves once a day, the first-week strip only while it has
+    /// days left.
+    /// </summary>
+    private void Start()
+    {
+        if (PlayerPrefs.GetInt("BeginDailyLoginDayLog", 0) < DataController.Instance.shopdataController.listBeginLogin.Length
+            && !IsClaimedToday("BeginDailyLoginNewDay"))
+        {
+            beginDailyPanel.SetActive(true);
+        }
+        if (!IsClaimedToday("DailyLoginNewDay"))
+        {
+            dailyLoginPanel.SetActive(true);
+        }
+    }
+
+    private static bool IsClaimedToday(string keyClaimDay)
+    {
+        return PlayerPrefs.GetString(keyClaimDay) == DateTime.Today.ToBinary().ToString();
     }
 
     public void ShowComfirm(string title, string content)

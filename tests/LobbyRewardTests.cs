@@ -11,9 +11,33 @@ public class LobbyRewardTests : SceneTest
     }
 
     [Fact]
+    public void LoginScreensOpenOnceADayAndTheStripOnlyWhileItHasDays()
+    {
+        StartLobby();
+        Assert.NotNull(Find<Transform>("First Week"));
+        HostLoop.Click(Find<Button>("Collect"));
+
+        ProfileUserController profile = StartLobby();
+        Assert.Null(Find<Transform>("First Week"));
+        Assert.Null(Find<Transform>("Daily Login"));
+        Assert.Equal(500 + 1000, profile.coin);
+
+        SetLoginDates(System.DateTime.Today.AddDays(-1));
+        StartLobby();
+        Assert.NotNull(Find<Transform>("First Week"));
+        Assert.NotNull(Find<Transform>("Daily Login"));
+
+        PlayerPrefs.SetInt("BeginDailyLoginDayLog", 7);
+        SetLoginDates(System.DateTime.Today.AddDays(-1));
+        StartLobby();
+        Assert.Null(Find<Transform>("First Week"));
+        Assert.NotNull(Find<Transform>("Daily Login"));
+    }
+
+    [Fact]
     public void FirstWeekGrantsTheStoredDayGreysThePastAndMovesOn()
     {
-        ProfileUserController profile = LoadLobbyAndOpen("First Week");
+        ProfileUserController profile = StartLobby();
         BeginDayElement[] days = Object.FindObjectsOfType<BeginDayElement>();
         Assert.Equal(7, days.Length);
         Assert.Equal("Day 3", Part<Text>(days[2], "txtDayName").text);
@@ -22,7 +46,8 @@ public class LobbyRewardTests : SceneTest
         Assert.Equal(500, profile.coin);
         Assert.Equal(1, PlayerPrefs.GetInt("BeginDailyLoginDayLog"));
 
-        profile = LoadLobbyAndOpen("First Week");
+        SetLoginDates(System.DateTime.Today.AddDays(-1));
+        profile = StartLobby();
         days = Object.FindObjectsOfType<BeginDayElement>();
         Assert.Equal(20, profile.gem);
         Assert.Equal("Gray", Part<Image>(days[0], "imgBaseData").material.name);
@@ -35,7 +60,7 @@ public class LobbyRewardTests : SceneTest
     public void DailyLoginCollectsTodayOnceAndWrapsAfterTheLastDay()
     {
         PlayerPrefs.SetInt("DailyLoginDayLog", 2);
-        ProfileUserController profile = LoadLobbyAndOpen("Daily Login");
+        ProfileUserController profile = StartLobby();
         DailyElement[] days = Object.FindObjectsOfType<DailyElement>();
         Assert.True(Part<Transform>(days[1], "receivedObj").gameObject.activeSelf);
         Assert.True(Part<Transform>(days[2], "glowObj").gameObject.activeSelf);
@@ -48,9 +73,10 @@ public class LobbyRewardTests : SceneTest
         Assert.Equal(3, PlayerPrefs.GetInt("DailyLoginDayLog"));
 
         PlayerPrefs.SetInt("DailyLoginDayLog", 6);
-        profile = LoadLobbyAndOpen("Daily Login");
+        SetLoginDates(System.DateTime.Today.AddDays(-1));
+        profile = StartLobby();
         HostLoop.Click(Find<Button>("Collect"));
-        Assert.Equal(7000, profile.coin);
+        Assert.Equal(500 + 7000, profile.coin);
         Assert.Equal(0, PlayerPrefs.GetInt("DailyLoginDayLog"));
     }
 

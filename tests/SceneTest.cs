@@ -23,9 +23,25 @@ public abstract class SceneTest
         return null;
     }
 
+    /// <summary>Starts the lobby as a returning player who has had today's login rewards, so the
+    /// login screens stay shut.</summary>
     protected static ProfileUserController LoadLobby()
     {
+        SetLoginDates(System.DateTime.Today);
+        return StartLobby();
+    }
+
+    protected static void SetLoginDates(System.DateTime day)
+    {
+        PlayerPrefs.SetString("BeginDailyLoginNewDay", day.ToBinary().ToString());
+        PlayerPrefs.SetString("DailyLoginNewDay", day.ToBinary().ToString());
+    }
+
+    /// <summary>The second frame starts the screens that the lobby opened in its first.</summary>
+    protected static ProfileUserController StartLobby()
+    {
         Host.Load(LobbyScene.Name);
+        HostLoop.Frame();
         HostLoop.Frame();
         return DataController.Instance.userController;
     }

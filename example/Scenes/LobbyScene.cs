@@ -64,11 +64,13 @@ public static class LobbyScene
     }
 
     /// <summary>A screen of the lobby: a closed panel with its own canvas, opened by a lobby
-    /// button named "Open" and the screen's name, closed by its Close button.</summary>
-    private static GameObject Panel(string name, Transform canvas)
+    /// button named "Open" and the screen's name (unless the lobby opens it itself), closed by its
+    /// Close button.</summary>
+    private static GameObject Panel(string name, Transform canvas, bool hasOpenButton = true)
     {
         GameObject panel = Host.Add<Canvas>(name, canvas).gameObject;
-        Host.Button("Open " + name, canvas, () => panel.SetActive(true));
+        if (hasOpenButton)
+            Host.Button("Open " + name, canvas, () => panel.SetActive(true));
         Host.Button("Close", panel.transform, () => panel.SetActive(false));
         panel.SetActive(false);
         return panel;
@@ -76,7 +78,7 @@ public static class LobbyScene
 
     private static void FirstWeekLogin(Transform canvas)
     {
-        GameObject panel = Panel("First Week", canvas);
+        GameObject panel = Panel("First Week", canvas, false);
         panel.AddComponent<BeginDailyController>();
         Host.Set(panel.GetComponent<BeginDailyController>(), "canvas", panel.GetComponent<Canvas>());
         BeginDayElement day = Host.Fill(Host.Prefab("Day").AddComponent<BeginDayElement>());
@@ -88,7 +90,7 @@ public static class LobbyScene
 
     private static void DailyLogin(Transform canvas)
     {
-        GameObject panel = Panel("Daily Login", canvas);
+        GameObject panel = Panel("Daily Login", canvas, false);
         DailyLoginView view = panel.AddComponent<DailyLoginView>();
         Host.Set(view, "elementData", Host.Fill(Host.Prefab("Day").AddComponent<DailyElement>()));
         Host.Set(view, "canvas", panel.GetComponent<Canvas>());
@@ -385,6 +387,8 @@ public static class LobbyScene
         Host.Set(popUp, "txtAskContent", Host.Label("Content", ask.transform));
         Host.Set(popUp, "btnYes", Host.Button("Yes", ask.transform));
         Host.Set(popUp, "btnNo", Host.Button("No", ask.transform));
+        Host.Set(popUp, "beginDailyPanel", canvas.Find("First Week").gameObject);
+        Host.Set(popUp, "dailyLoginPanel", canvas.Find("Daily Login").gameObject);
         confirm.SetActive(false);
         ask.SetActive(false);
     }
