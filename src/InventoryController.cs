@@ -123,6 +123,15 @@ public class InventoryController : MonoBehaviour
     }
 
     /// <summary>
+    /// The tab buttons pass an InventoryShow value.
+    /// </summary>
+    public void ShowTab(int tab)
+    {
+        inventoryTypeShow = (InventoryShow)tab;
+        Redraw();
+    }
+
+    /// <summary>
     /// Only the visible tab is redrawn; the other tab is refreshed when it is shown.
     /// </summary>
     void Redraw()

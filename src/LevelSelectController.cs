@@ -255,8 +255,6 @@ public class LevelSelectController : MonoBehaviour
     /// </summary>
     public void OnClickRaidButton()
     {
-        // Cleared when the exp text tween in the raid view completes.
-        GameMannager.isWillShowAnim = true;
         // set reward
  
         RewardCampaign reward = GameMannager.currentLevelReward;
@@ -267,6 +265,8 @@ public class LevelSelectController : MonoBehaviour
             return;
         }else
         {
+            // Cleared when the exp text tween in the raid view completes.
+            GameMannager.isWillShowAnim = true;
             dataUser.AddStamina(-staminaCost);
             dataUser.AddCoin(reward.quantityCoin);
             dataUser.AddExp(reward.quantityExp);

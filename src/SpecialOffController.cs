@@ -15,6 +15,10 @@ public class SpecialOffController : MonoBehaviour
     private int bannerIndex;
     [SerializeField]
     private bool is3in1;
+    [SerializeField]
+    private StarterPackItemElement packItemElement;
+    [SerializeField]
+    private Transform packContentParent;
     private SpecialOfferView offerView;
 
     public static bool AllowShowToday()
@@ -28,6 +32,18 @@ public class SpecialOffController : MonoBehaviour
         offerView.InitData(this);
         string price = BillingStore.Instance.GetOnlinePrice(offer.id);
         offerView.ShowOffer(bannerIndex, is3in1, price ?? offer.priceLocal);
+        ShowPackContent(BaseDataUserID.ID_GEM, offer.amountGem);
+        ShowPackContent(BaseDataUserID.ID_STAMINA, offer.amountStamina);
+    }
+
+    private void ShowPackContent(BaseDataUserID id, int amount)
+    {
+        if (amount == 0)
+            return;
+        StarterPackItemElement element = Instantiate<StarterPackItemElement>(packItemElement);
+        element.transform.SetParent(packContentParent, false);
+        DataController controller = DataController.Instance;
+        element.SetDataAvatar(controller.GetBaseItemAvatar((int)id), controller.dataResource.listBorderRarity[(int)Rarity.COMMON], amount);
     }
 
     private void OnEnable()

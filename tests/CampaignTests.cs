@@ -37,6 +37,7 @@ public class CampaignTests : SceneTest
         Assert.Equal("Chapter 1 The Border", Find<Text>("chapterName").text);
         Assert.Equal("The story of The Border", Find<Text>("storyText").text);
         Assert.Equal(3, Levels().Length);
+        Assert.Equal(new[] { 2, 1, 0 }, Levels().Select(l => l.transform.Find("starParent").Cast<Transform>().Count(s => s.gameObject.activeSelf)));
         Assert.Same(Levels()[2].transform, Find<Transform>("glowFocus").parent);
         Assert.Equal("9", Find<Text>("expReward").text);
         Assert.Equal("300", Find<Text>("coinReward").text);
@@ -119,16 +120,18 @@ public class CampaignTests : SceneTest
         HostLoop.Click(Levels()[0].GetComponent<Button>());
         HostLoop.Click(Find<Button>("btnRaid"));
         Assert.Null(Find<Transform>("Raid"));
-        profile.AddStamina(100);
-        GameMannager.isWillShowAnim = false;
+        profile.AddExp(50);
+        HostLoop.Frame();
+        Assert.NotNull(Find<Transform>("board"));
+        profile.AddStamina(80);
 
         for (int raid = 1; raid <= 2; raid++)
         {
             HostLoop.Click(raid == 1 ? Find<Button>("btnRaid") : Find<Button>("Raid Again"));
             HostLoop.Run(1.1f);
             Assert.Equal(100 - 7 * raid, profile.stamina);
-            Assert.Equal(100 * raid, profile.coin);
-            Assert.Equal(7 * raid, Constant.GetInt(USER_DATA.USER_DATA_PLAYER_EXP));
+            Assert.Equal(1000 + 100 * raid, profile.coin);
+            Assert.Equal(50 + 7 * raid, Constant.GetInt(USER_DATA.USER_DATA_PLAYER_EXP));
             Assert.Equal("+ 100", Find<Text>("txtCoinBonus").text);
             Assert.False(GameMannager.isWillShowAnim);
             RewardItemElement[] drops = Object.FindObjectsOfType<RewardItemElement>();

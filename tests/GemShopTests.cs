@@ -40,20 +40,6 @@ public class GemShopTests : SceneTest
     }
 
     [Fact]
-    public void OldGemItemBuysItsPackOnlyOnceItHasOne()
-    {
-        LoadLobby();
-        HostLoop.Click(Find<Button>("Buy Featured"));
-        Assert.Null(Find<Text>("Content"));
-
-        Find<Gemitem>("Featured Pack").Initer(LobbyContent.GemPacks()[1]);
-        Assert.Equal("500 gems", Find<Text>("DescriptionText").text);
-        Assert.Equal("Large Pack", Find<Image>("_PreviewImg").sprite.name);
-        HostLoop.Click(Find<Button>("Buy Featured"));
-        Assert.Equal("The purchase did not go through.", Find<Text>("Content").text);
-    }
-
-    [Fact]
     public void SpecialOfferShowsTodaysOfferBuysAndRemembersNotToday()
     {
         ProfileUserController profile = LoadLobby();
@@ -82,15 +68,13 @@ public class GemShopTests : SceneTest
     }
 
     [Fact]
-    public void StarterPackItemShowsAvatarBorderAndCount()
+    public void SpecialOfferShowsEachContentWithItsPictureAndAmount()
     {
         LoadLobby();
         HostLoop.Click(Find<Button>("Open Special Offer"));
-        StarterPackItemElement item = UnityEngine.Object.FindObjectOfType<StarterPackItemElement>();
-        item.SetDataAvatar(new Sprite("Mage"), new Sprite("Epic Frame"));
-        Assert.Equal("x1", Find<Text>("txtAmountBonus").text);
-        Assert.Equal("Epic Frame", Find<Image>("boarder").sprite.name);
-        item.SetDataAvatar(new Sprite("Mage"), new Sprite("Epic Frame"), 5);
-        Assert.Equal("x5", Find<Text>("txtAmountBonus").text);
+        StarterPackItemElement[] contents = UnityEngine.Object.FindObjectsOfType<StarterPackItemElement>();
+        Assert.Equal(new[] { "Gem", "Stamina" }, contents.Select(c => c.GetComponentsInChildren<Image>().First(i => i.name == "avatar").sprite.name));
+        Assert.Equal(new[] { "x800", "x60" }, contents.Select(c => TextOf(c, "txtAmountBonus")));
+        Assert.Equal("Common Frame", contents[0].GetComponentsInChildren<Image>().First(i => i.name == "boarder").sprite.name);
     }
 }

@@ -140,5 +140,7 @@ public class MarketChestInventoryTests : SceneTest
         Assert.Equal("2", TextOf(items.Single(), "txtAmount"));
         Assert.Null(Find<RectTransform>("heroPanel"));
         Assert.Same(Find<RectTransform>("itemPanel"), Find<ScrollRect>("scroller").content);
+        HostLoop.Click(Find<Button>("Heroes Tab"));
+        Assert.NotNull(Find<RectTransform>("heroPanel"));
     }
 }

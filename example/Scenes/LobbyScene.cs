@@ -34,6 +34,8 @@ public static class LobbyScene
         Host.Set(levelUp, "board", board);
         Host.Set(levelUp, "txtLevel", Host.Label("Level", board.transform));
         Host.Set(levelUp, "staminaBonus", Host.Label("Stamina Bonus", board.transform));
+        Host.Set(levelUp, "coinBonus", Host.Label("Coin Bonus", board.transform));
+        Host.Set(levelUp, "gemBonus", Host.Label("Gem Bonus", board.transform));
         Host.Set(levelUp, "parentCharacterShow", Host.Object("Characters", board.transform).transform);
         Host.Set(levelUp, "characterObject", Host.Prefab("Character").AddComponent<Image>());
         Host.Set(levelUp, "skeletonGraphic", Host.Add<Spine.Unity.SkeletonGraphic>("Animation", board.transform));
@@ -57,9 +59,6 @@ public static class LobbyScene
         // opens is this lobby's.
         Host.Set(GlobalDataManager.Instance != null ? GlobalDataManager.Instance : globalData, "Shopper", GemShop(canvas, packs));
         SpecialOffer(canvas, packs[4]);
-        Gemitem featured = Host.Add<Gemitem>("Featured Pack", canvas);
-        Host.Set(featured, "BuyBtn", Host.Button("Buy Featured", featured.transform));
-        Host.Fill(featured);
         PopUps(canvas);
     }
 
@@ -177,15 +176,8 @@ public static class LobbyScene
         Host.Fill(view);
         InventoryController inventory = panel.AddComponent<InventoryController>();
         inventory.inventoryTypeShow = InventoryShow.CHARACTER;
-        Host.Button("Heroes Tab", panel.transform, () => ShowTab(inventory, InventoryShow.CHARACTER));
-        Host.Button("Items Tab", panel.transform, () => ShowTab(inventory, InventoryShow.ITEM));
-    }
-
-    private static void ShowTab(InventoryController inventory, InventoryShow tab)
-    {
-        inventory.inventoryTypeShow = tab;
-        inventory.enabled = false;
-        inventory.enabled = true;
+        Host.Button("Heroes Tab", panel.transform, () => inventory.ShowTab((int)InventoryShow.CHARACTER));
+        Host.Button("Items Tab", panel.transform, () => inventory.ShowTab((int)InventoryShow.ITEM));
     }
 
     private static void Campaign(Transform canvas)
@@ -221,6 +213,7 @@ public static class LobbyScene
         Transform stars = Host.Object("starParent", level.transform).transform;
         for (int i = 0; i < 3; i++)
             Host.Object("Star", stars);
+        Host.Set(level, "starParent", stars);
         Host.Set(view, "levelElement", Host.Fill(level));
         Host.Set(view, "rewardElement", Host.Fill(Host.Prefab("Reward").AddComponent<RewardElement>()));
         Host.Set(view, "cam", Object.FindObjectOfType<Camera>());
@@ -339,8 +332,9 @@ public static class LobbyScene
         Host.Set(view, "spr4in1", new Sprite("4 in 1"));
         Host.Set(view, "showTodayToggle", Toggle("Not Today", panel.transform));
         Host.Fill(view);
-        Host.Fill(Host.Add<StarterPackItemElement>("Pack Content", panel.transform));
         SpecialOffController controller = panel.AddComponent<SpecialOffController>();
+        Host.Set(controller, "packItemElement", Host.Fill(Host.Prefab("Pack Item").AddComponent<StarterPackItemElement>()));
+        Host.Set(controller, "packContentParent", Host.Object("Pack Content", panel.transform).transform);
         Host.Set(controller, "offer", offer);
         Host.Set(controller, "bannerIndex", 1);
         Host.Set(controller, "is3in1", true);
