@@ -15,7 +15,7 @@ public class BeginDailyController : MonoBehaviour
     [SerializeField]
     private Canvas canvas;
     /// <summary>
-    /// Nothing here compares against the saved date, so every Start grants and advances.
+    /// PopUpManager.Start compares the saved date, so Start grants and advances once a day.
     /// </summary>
     private void Start()
     {
@@ -38,7 +38,7 @@ public class BeginDailyController : MonoBehaviour
 
     void OnRewardDaily(int dayReward)
     {
-        // Once the stored day reaches listDay.Length, this index is out of range.
+        // PopUpManager.Start opens the strip only while the stored day is below listDay.Length.
         listDay[dayReward].DoReward();
 
         int nextday = 0;
