@@ -39,16 +39,17 @@ public class Card : ScriptableObject
     }
 
     /// <summary>
-    /// Owned count and level are stored under keys built from GetInstanceID().
+    /// Owned count and level are stored under keys built from the card's name, so they last across
+    /// sessions.
     /// </summary>
     private void OnEnable()
     {
-        KeyNumberCard = "numbercard" + GetInstanceID();
-        keyLevel = "level" + GetInstanceID();
+        KeyNumberCard = "numbercard" + name;
+        keyLevel = "level" + name;
         
-        // A default card gets one copy only while its stored count is zero, so repeated enables do
-        // not stack copies.
-        if (Constant.GetInOf(KeyNumberCard) == 0 && DefaultCard)
+        // A default card gets one copy only while it has neither copies nor levels, so repeated
+        // enables do not stack copies and an upgrade that used every copy gets none back.
+        if (Constant.GetInOf(KeyNumberCard) == 0 && Constant.GetInOf(keyLevel) == 0 && DefaultCard)
         {
             Constant.AddIntOf(KeyNumberCard,1);
         }
@@ -56,11 +57,11 @@ public class Card : ScriptableObject
     }
 
     /// <summary>
-    /// A card is unlocked once at least one copy is owned.
+    /// A card is unlocked once at least one copy is owned or it has been upgraded.
     /// </summary>
     public bool IsUnlocked()
     {
-        return numberCard() > 0;
+        return numberCard() > 0 || Level() > 0;
     }
     
     public int numberCard()

@@ -64,9 +64,8 @@ public class CardSpawn : MonoBehaviour
 
     private void UpdateMana()
     {
-        // The card lights up only when mana is strictly above its cost, but SpawnCard accepts mana
-        // equal to the cost.
-        if (ManaCounter.CurrentMana > _currentCard.ManaCost)
+        // The card lights up once mana reaches its cost, as SpawnCard accepts.
+        if (ManaCounter.CurrentMana >= _currentCard.ManaCost)
         {
             // Returns early when the state is unchanged so the shine effect doesn't replay on
             // every mana tick.

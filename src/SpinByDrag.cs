@@ -47,7 +47,7 @@ public class SpinByDrag : MonoBehaviour
     private void Awake()
     {
         UpdateCam();
-        rotation = transform.localEulerAngles;
+        rotation = Vector3.zero;
     }
 
 
@@ -63,7 +63,12 @@ public class SpinByDrag : MonoBehaviour
         ProcessForce();
 
         if (Input.touchCount == 0) return;
-        if(EventSystem.current.IsPointerOverGameObject(0)) return;
+        if(EventSystem.current.IsPointerOverGameObject(0))
+        {
+            // A touch that reaches UI ends the drag, so a later move starts from a new reference.
+            isClicked = false;
+            return;
+        }
 
 
         toucher = Input.GetTouch(0);

@@ -59,7 +59,7 @@ public class ZoneOnScene : MonoBehaviour
             LoadZone();
             return;
         }
-        Vector3 pos = transform.position;
+        Vector3 pos = transform.position - RotateObject.position;
         // The angle rotates this zone to straight up (90 degrees); loading happens only once the
         // 0.9 second tween finishes.
         float angle = 90 - Mathf.Atan2(pos.y, pos.x) * Mathf.Rad2Deg;

@@ -63,7 +63,7 @@ public class CardGameTests : SceneTest
     }
 
     [Fact]
-    public void UpgradeNeedsCopiesThenCoins()
+    public void UpgradeNeedsCopiesThenCoinsAndSurvivesRestart()
     {
         CardGameContent.Load();
         CardGameContent.Knight.AddCard(5);
@@ -88,6 +88,17 @@ public class CardGameTests : SceneTest
         Assert.Equal("4/4", TextOf(Tile(CardGameContent.Knight, true), "numberCard"));
         HostLoop.Click(Tile(CardGameContent.Knight, true).GetComponent<Button>());
         Assert.Equal("200", Find<Button>("Upgrade").GetComponentInChildren<Text>().text);
+
+        Constant.SetInt(USER_DATA.USER_DATA_COINS, 200);
+        HostLoop.Click(Find<Button>("Upgrade"));
+        Assert.Equal(0, CardGameContent.Knight.numberCard());
+        Assert.True(HostLoop.Click(Tile(CardGameContent.Knight, true).GetComponent<Button>()));
+        Assert.NotNull(Find<Button>("Info"));
+
+        CardGameContent.Clear();
+        CardGameContent.Load();
+        Assert.Equal(2, CardGameContent.Knight.Level());
+        Assert.Equal(0, CardGameContent.Knight.numberCard());
     }
 
     [Fact]
@@ -171,6 +182,17 @@ public class CardGameTests : SceneTest
         Assert.Equal(CardGameScenes.ZoneSelect, SceneManager.GetActiveScene().name);
         Assert.All(Find<Transform>("Level 1").GetComponentsInChildren<Image>(), star => Assert.Equal("StarOn", star.sprite.name));
         Assert.Equal("StarOff", Find<Transform>("Level 2").GetComponentsInChildren<Image>()[0].sprite.name);
+    }
+
+    [Fact]
+    public void CardLightsUpWhenManaReachesItsCost()
+    {
+        Host.Load(CardGameScenes.GamePlay);
+        HostLoop.Run(7f);
+        Assert.True(HostLoop.Click(Find<Button>("Mana")));
+        Assert.Equal(1f, ManaCounter.CurrentMana);
+        Assert.True(HostLoop.Click(Find<Button>("Card 3")));
+        Assert.Equal(0f, ManaCounter.CurrentMana);
     }
 
     [Fact]

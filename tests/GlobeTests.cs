@@ -41,6 +41,14 @@ public class GlobeTests : SceneTest
     {
         Host.Load(GlobeScene.Name);
         Transform globe = Object.FindObjectOfType<SpinByDrag>().transform;
+        Transform tilted = null;
+        HostLoop.Build(() =>
+        {
+            SpinByDrag spin = Host.Add<SpinByDrag>("Tilted Globe");
+            spin.sensittivity = 20f;
+            spin.transform.localEulerAngles = new Vector3(20, 0, 0);
+            tilted = spin.transform;
+        });
         HostLoop.Frame();
 
         HostLoop.Touch(TouchPhase.Began, new Vector2(540, 960));
@@ -50,6 +58,7 @@ public class GlobeTests : SceneTest
         HostLoop.Touch(TouchPhase.Moved, new Vector2(636, 960));
         HostLoop.Frame();
         Assert.Equal(350f, globe.localEulerAngles.z, 2);
+        Assert.Equal(new Vector3(20, 0, 350), tilted.localEulerAngles);
         HostLoop.Touch(TouchPhase.Ended, new Vector2(636, 960));
         HostLoop.Frame();
         HostLoop.Frame();
