@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 using UnityEngine;
 using Facebook.Unity;
 using Firebase.Analytics;
@@ -299,7 +300,7 @@ public class Analytics
             if (FB.IsInitialized)
                 FB.LogAppEvent("fb_mobile_click_cross_promotion", 1, logParams);
 
-            FirebaseAnalytics.LogEvent("mobile_click_cross_promotion", "package_name", 1);
+            FirebaseAnalytics.LogEvent("mobile_click_cross_promotion", "package_name", package_name);
         }
     }
     
@@ -326,9 +327,9 @@ public class Analytics
             Dictionary<string, string> appsFlyerParams = new Dictionary<string, string>();
             appsFlyerParams.Add("af_content_id", packageName);
             appsFlyerParams.Add("af_quantity", "1");
-            appsFlyerParams.Add("af_price", priceAmount.ToString());
+            appsFlyerParams.Add("af_price", priceAmount.ToString(CultureInfo.InvariantCulture));
             appsFlyerParams.Add("af_currency", priceCurrency);
-            appsFlyerParams.Add("af_revenue", priceAmount.ToString());
+            appsFlyerParams.Add("af_revenue", priceAmount.ToString(CultureInfo.InvariantCulture));
             // Scene "Main Menu" becomes "mainmenu".
             appsFlyerParams.Add("screen", SceneManager.GetActiveScene().name.Replace(" ", string.Empty).Trim().ToLower());
 
@@ -337,9 +338,9 @@ public class Analytics
             Dictionary<string, object> fbParams = new Dictionary<string, object>();
             fbParams.Add("af_content_id", packageName);
             fbParams.Add("af_quantity", "1");
-            fbParams.Add("af_price", priceAmount.ToString());
+            fbParams.Add("af_price", priceAmount.ToString(CultureInfo.InvariantCulture));
             fbParams.Add("af_currency", priceCurrency);
-            fbParams.Add("af_revenue", priceAmount.ToString());
+            fbParams.Add("af_revenue", priceAmount.ToString(CultureInfo.InvariantCulture));
             fbParams.Add("screen", SceneManager.GetActiveScene().name.Replace(" ", string.Empty).Trim().ToLower());
             if (FB.IsInitialized)
                 FB.LogPurchase(priceAmount, priceCurrency, fbParams);
@@ -350,9 +351,9 @@ public class Analytics
             {
                 new Parameter ("af_content_id", packageName),
                 new Parameter ("af_quantity", 1L),
-                new Parameter ("af_price", priceAmount.ToString ()),
+                new Parameter ("af_price", priceAmount.ToString (CultureInfo.InvariantCulture)),
                 new Parameter ("af_currency", priceCurrency),
-                new Parameter ("af_revenue", priceAmount.ToString()),
+                new Parameter ("af_revenue", priceAmount.ToString(CultureInfo.InvariantCulture)),
                 new Parameter ("af_screen", SceneManager.GetActiveScene().name.Replace(" ", string.Empty).Trim().ToLower ()),
             };
 

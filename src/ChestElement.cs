@@ -43,10 +43,6 @@ public class ChestElement : MonoBehaviour
     int priceTen = 10;
     string open10Text = "<size=20> <color=white> <i> Open x10 </i> </color> </size>\n{0}";
     typeOfChest chestType;
-    /// <summary>
-    /// Subscribed in Awake with no matching unsubscribe, so the event manager keeps calling this
-    /// element after it is destroyed.
-    /// </summary>
     void Awake()
     {
         btnUpper.onClick.AddListener(OnClickOpenChestOne);
@@ -55,6 +51,13 @@ public class ChestElement : MonoBehaviour
         EventMainMenuManager.instance.delegateOnUpdateChestButton += UpdateButton;
         EventMainMenuManager.instance.delegateCheckRefreshChest += ResetCountDown;
     }
+
+    void OnDestroy()
+    {
+        EventMainMenuManager.instance.delegateOnUpdateChestButton -= UpdateButton;
+        EventMainMenuManager.instance.delegateCheckRefreshChest -= ResetCountDown;
+    }
+
     /// <summary>
     /// Must run after Awake. It fills the prices and chest type that the button texts and the
     /// countdown depend on.

@@ -162,7 +162,7 @@ public class LevelSelectController : MonoBehaviour
         // Next needs a later chapter, an unlocked one, and every level here cleared; a full list
         // with nonzero stars only, e.g. 10 of 10.
         bool isAllowNext = currentIndexChapter < listChapter.Count - 1 && currentIndexChapter < DataController.Instance.GetCurrentChapter()
-            && listStar.Count == currentListLevel.Count;
+            && listStar.Count == currentListLevel.Count && !listStar.Contains(0);
         levelSelectView.SetNextBtnInteractive(isAllowNext);
     }
 

@@ -468,20 +468,19 @@ public class MarketController : MonoBehaviour
 
             int totalRoundSecond = (int)Math.Round(span.TotalSeconds);
 
-            // Seconds are taken from the rounded total minus whole days, hours and minutes. For
-            // example, 59.6 s gives 60, so the clock can briefly show 60 in the seconds place.
-            int newSecond = totalRoundSecond - span.Days * 24 * 60 * 60 - span.Hours * 60 * 60 - span.Minutes * 60;
+            // Minutes and seconds both come from the rounded total, so 59.6 s shows as 01:00.
+            int newSecond = totalRoundSecond % 60;
 
             if (span.TotalSeconds <= 0)
             {
                 RefreshStore();
-                marketView.ShowTime(string.Format(stringTimeShow, defaultSpan.Minutes, defaultSpan.Seconds));
+                marketView.ShowTime(string.Format(stringTimeShow, (int)defaultSpan.TotalMinutes, defaultSpan.Seconds));
             }
             else
             {
                 // Only minutes and seconds are shown; that is enough because the span never
                 // exceeds one hour.
-                marketView.ShowTime(string.Format(stringTimeShow, span.Minutes, newSecond));
+                marketView.ShowTime(string.Format(stringTimeShow, totalRoundSecond / 60, newSecond));
             }
 
             yield return Yielders.Get(1f);

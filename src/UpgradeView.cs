@@ -243,6 +243,8 @@ public class UpgradeView : MonoBehaviour
             // groups get their skill active, whatever the star count.
             listGroup[i].SetSkillActive(i < childs);
         }
+        if (charDataBonus == null)
+            charDataBonus = new AttributeCharacterShow(dataCharacter, level);
         string combineText = null;
         // A zero second range falls back to the first range.
         float range = charDataBonus.s2ranger == 0 ? charDataBonus.s1Ranger : charDataBonus.s2ranger;

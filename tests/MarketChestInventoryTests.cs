@@ -54,7 +54,7 @@ public class MarketChestInventoryTests : SceneTest
         LoadLobby();
         Assert.NotNull(Find<Transform>("Market Notice"));
         Open("Market");
-        Assert.StartsWith("Update time : 59:", Find<Text>("textTimeCountDown").text);
+        Assert.Equal("Update time : 60:00", Find<Text>("textTimeCountDown").text);
         Assert.True(DateTime.FromBinary(long.Parse(PlayerPrefs.GetString("MarketNextTimeSave"))) > DateTime.Now.AddMinutes(59));
     }
 
