@@ -37,8 +37,7 @@ public class BattleDeckCharacterDemo : CharacterDemoItem
             canvas.overrideSorting = true;
             canvas.sortingLayerName = "UI";
         }
-        // Base order 2 plus the hero's scene order; this literal matches defaultOrder.
-        canvas.sortingOrder = 2+ dataAnim.orderInScene;
+        canvas.sortingOrder = defaultOrder + dataAnim.orderInScene;
     }
     void OnClick()
     {

@@ -77,21 +77,21 @@ public class ChestElement : MonoBehaviour
         // Regen period for one free key, e.g. 0h 30m 0s gives one key every half hour.
         spanTimeCounter = new System.TimeSpan(dataChest.hourRegen, dataChest.minuteRegen, dataChest.secondRegen);
 
-        // Sprite slots 3/4 are the key icons and 0/1 the currency icons for gold and mystery
-        // chests. Any other chest type keeps the prefab sprites.
+        // Gold and mystery chests show their key and currency icons; any other chest type keeps
+        // the prefab sprites.
         switch (chestType)
         {
             case typeOfChest.GOLD_CHEST:
                 keyShowAmount.ChangeTypeShow(BaseDataUserID.ID_COMMON_KEY);
-                imgKey.sprite = DataController.Instance.dataResource.listSpriteBaseData[3];
+                imgKey.sprite = DataController.Instance.dataResource.listSpriteBaseData[(int)BaseDataUserID.ID_COMMON_KEY];
 
-                imgUnitLower.sprite = imgUnitUpper.sprite = DataController.Instance.dataResource.listSpriteBaseData[0];
+                imgUnitLower.sprite = imgUnitUpper.sprite = DataController.Instance.dataResource.listSpriteBaseData[(int)BaseDataUserID.ID_COIN];
                 break;
             case typeOfChest.MYSTERY_CHEST:
                 keyShowAmount.ChangeTypeShow(BaseDataUserID.ID_MYSTERY_KEY);
-                imgKey.sprite = DataController.Instance.dataResource.listSpriteBaseData[4];
+                imgKey.sprite = DataController.Instance.dataResource.listSpriteBaseData[(int)BaseDataUserID.ID_MYSTERY_KEY];
 
-                imgUnitLower.sprite = imgUnitUpper.sprite = DataController.Instance.dataResource.listSpriteBaseData[1];
+                imgUnitLower.sprite = imgUnitUpper.sprite = DataController.Instance.dataResource.listSpriteBaseData[(int)BaseDataUserID.ID_GEM];
                 break;
             default:
                 break;

@@ -94,14 +94,14 @@ public class DailyQuestController : MonoBehaviour
     }
     
     /// <summary>
-    /// Besides the quest's own gifts, item 1008 is always granted one unit per claim.
+    /// Besides the quest's own gifts, the completed-quest counter goes up by one per claim.
     /// </summary>
     void OnClickComplete(int index)
     {
         DailyQuestData data = listQuestData[index];
         ProfileUserController userController = DataController.Instance.userController;
 
-        userController.AddQuantityItem(1008, 1);
+        userController.AddQuantityItem((int)DailyQuestTypeId.COMPLETE_DAILY_QUEST, 1);
 
         BaseItemReward r;
         for (int i = 0; i < data.baseDataGift.Count; i++)

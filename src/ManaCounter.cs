@@ -101,7 +101,7 @@ public class ManaCounter : MonoBehaviour
         CurrentMana -= MaxMana / 2;
         MaxMana += 2;
         RateIncrease += 0.1f;
-        RequireNumber.text = MaxMana == 10 ? "MAX" : HaflMaxMana().ToString();
+        RequireNumber.text = MaxMana == MaxManaAllow ? "MAX" : HaflMaxMana().ToString();
         UpdateManaState();
         CheckEnableGray();
     }

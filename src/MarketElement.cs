@@ -109,12 +109,11 @@ public class MarketElement : MonoBehaviour
         switch (unitBuy)
         {
             case CoinOrGem.COIN:
-                // Sprite 0 is the coin icon and sprite 1 is the gem icon in listSpriteBaseData.
-                imgCostUnit.sprite = DataController.Instance.dataResource.listSpriteBaseData[0];
+                imgCostUnit.sprite = DataController.Instance.dataResource.listSpriteBaseData[(int)BaseDataUserID.ID_COIN];
                 textCost.color = colorCoin;
                 break;
             case CoinOrGem.GEM:
-                imgCostUnit.sprite = DataController.Instance.dataResource.listSpriteBaseData[1];
+                imgCostUnit.sprite = DataController.Instance.dataResource.listSpriteBaseData[(int)BaseDataUserID.ID_GEM];
                 textCost.color = colorGem;
                 break;
         }

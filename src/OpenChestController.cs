@@ -102,7 +102,7 @@ public class OpenChestController : MonoBehaviour
     }
 
     /// <summary>
-    /// Grants every rolled reward by id alone, then adds the per-chest counter item (1002 or 1003)
+    /// Grants every rolled reward by id alone, then adds the per-chest quest counter
     /// once per open action, even for x10.
     /// </summary>
     void ApplyThisChest(int indexChest)
@@ -121,10 +121,10 @@ public class OpenChestController : MonoBehaviour
         switch (chest)
         {
             case typeOfChest.GOLD_CHEST:
-                DataController.Instance.userController.AddQuantityItem(1002, 1);
+                DataController.Instance.userController.AddQuantityItem((int)DailyQuestTypeId.OPEN_GOLD_CHEST, 1);
                 break;
             case typeOfChest.MYSTERY_CHEST:
-                DataController.Instance.userController.AddQuantityItem(1003, 1);
+                DataController.Instance.userController.AddQuantityItem((int)DailyQuestTypeId.OPEN_MYSTERY_CHEST, 1);
                 break;
             default:
                 break;

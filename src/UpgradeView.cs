@@ -199,8 +199,8 @@ public class UpgradeView : MonoBehaviour
         pieceShow.text = string.Format(StringHelper.PERCENT_STRING, pieceQuantity, pieceRequire);
         // The bar shows collected over required pieces, so 15 of 30 gives a fill of 0.5.
         pieceFillAmount.fillAmount = (float)pieceQuantity / (float)pieceRequire;
-        // Rarity 5 is treated as the top tier, so the button is shown but cannot be pressed.
-        if (levelRarity == 5)
+        // At the top rarity the button is shown but cannot be pressed.
+        if (levelRarity == UpgradeController.TopRarity)
         {
             upgradeNFindTxt.text = "LEGENDED";
             upgradeNFindBtn.interactable = false;
@@ -300,7 +300,7 @@ public class UpgradeView : MonoBehaviour
             // The button shows only for slots unlocked by stars, and then while the skill is below
             // 10 or below the hero level. A level 12 skill on a level 15 hero can still upgrade,
             // but not on a level 10 hero.
-            unlocked = (skillLevel[i] < 10 || skillLevel[i] < HeroLvl)&&required;
+            unlocked = (skillLevel[i] < UpgradeController.MaxSkillLevel || skillLevel[i] < HeroLvl)&&required;
             listGroup[i].SetBtnUpgradeActive(unlocked);
         }
     }
