@@ -58,9 +58,9 @@ public class CardElement : MonoBehaviour
         }
         // The requirement depends on current level and rarity and is cached here, so it stays as
         // read until InitData runs again.
-        UpgraderElement _u = GlobalDataManager.Instance.GetRequire(_card.Level(), _card._rareType);
-        CardsRequire = _u.CardRequire;
-        CoinsRequire = _u.CoinRequire;
+        UpgraderElement require = GlobalDataManager.Instance.GetRequire(_card.Level(), _card._rareType);
+        CardsRequire = require.CardRequire;
+        CoinsRequire = require.CoinRequire;
         
         _canvansGroup.interactable = true;
         _canvansGroup.alpha = 1;

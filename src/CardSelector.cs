@@ -138,9 +138,9 @@ public class CardSelector : MonoBehaviour
         UpdateSkinDeckBtn(GlobalDataManager.Instance.currentGroup);
         _currentGroup = GlobalDataManager.Instance.GetCurrent();
         UpdateCardOnDeck();
-        foreach (var VARIABLE in _ElementList)
+        foreach (var element in _ElementList)
         {
-            VARIABLE.OnFadeOn();
+            element.OnFadeOn();
         }
         UpdateCollection();
         

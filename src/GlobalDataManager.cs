@@ -163,21 +163,21 @@ public class GlobalDataManager : MonoBehaviour
                 _unitImage.sprite = CoinImg;
 
 
-                int t1 = Constant.GetInt(USER_DATA.USER_DATA_COIN_EXCHANGE_TIME);
+                int coinExchanged = Constant.GetInt(USER_DATA.USER_DATA_COIN_EXCHANGE_TIME);
                 // Once today's count runs past the configured price table, every further exchange
                 // costs a flat 200 gems.
-                if (t1 >= _exchangeToCoin.Length)
+                if (coinExchanged >= _exchangeToCoin.Length)
                 {
                     gemCost = 200;
                 }
                 else
                 {
-                    gemCost = _exchangeToCoin[t1];
+                    gemCost = _exchangeToCoin[coinExchanged];
                 }
 
 
                 _content.text = "Would you like to use <color=cyan>" + gemCost + " gems</color> to exchange for <color=yellow>" + CoinReceive + " coins</color>";
-                TodayExchange.text = "Today's Exchange :" + t1 + "/ " + ExchangeCoinTime;
+                TodayExchange.text = "Today's Exchange :" + coinExchanged + "/ " + ExchangeCoinTime;
 
                 GemShow.text = gemCost.ToString();
                 ExchangeValueShow.text = CoinReceive.ToString();
@@ -186,18 +186,18 @@ public class GlobalDataManager : MonoBehaviour
             case UnitExchange.Stamina:
                 _unitImage.sprite = StaminaImg;
 
-                int t2 = Constant.GetInt(USER_DATA.USER_DATA_STAMINA_EXCHANGE_TIME);
-                if (t2 >= _exchangeToStamina.Length)
+                int staminaExchanged = Constant.GetInt(USER_DATA.USER_DATA_STAMINA_EXCHANGE_TIME);
+                if (staminaExchanged >= _exchangeToStamina.Length)
                 {
                     gemCost = 200;
                 }
                 else
                 {
-                    gemCost = _exchangeToStamina[t2];
+                    gemCost = _exchangeToStamina[staminaExchanged];
                 }
 
                 _content.text = "Would you like to use <color=cyan>" + gemCost + "  gems</color> to exchange for <color=yellow>" + StaminaReceive + " staminas</color>";
-                TodayExchange.text = "Today's Exchange :" + t2 + "/ " + ExchangeStaminaTime;
+                TodayExchange.text = "Today's Exchange :" + staminaExchanged + "/ " + ExchangeStaminaTime;
 
 
                 GemShow.text = gemCost.ToString();

@@ -25,38 +25,37 @@ public class InventoryController : MonoBehaviour
 
         bool isHeroUnlocked = false;
         int levelRarity;
-        int x ,y;
-        int numberCard = 0;
+        int pieceQuantity, pieceRequire;
+        int idHero = 0;
         string process;
         Sprite card;
         for (int i = 0; i < listHero.Count; i++)
         {
 
-            numberCard = listHero[i].id;
-            isHeroUnlocked = controller.userController.IsThisHeroUnlocked(numberCard);
+            idHero = listHero[i].id;
+            isHeroUnlocked = controller.userController.IsThisHeroUnlocked(idHero);
 
-            // x is owned card pieces, y the pieces needed: the rarity upgrade cost if unlocked,
-            // else the pieces to unlock.
-            x = controller.userController.GetQuantityItem(listCardData[i].id);
+            // The pieces needed are the rarity upgrade cost if unlocked, else the pieces to unlock.
+            pieceQuantity = controller.userController.GetQuantityItem(listCardData[i].id);
 
             if (isHeroUnlocked)
             {
-                levelRarity = controller.userController.GetHeroInventory(numberCard).levelRarity;
-                y = controller.shopdataController.evolutionBoard.GetRequirePiece(levelRarity);
+                levelRarity = controller.userController.GetHeroInventory(idHero).levelRarity;
+                pieceRequire = controller.shopdataController.evolutionBoard.GetRequirePiece(levelRarity);
             }
             else
             {
             levelRarity = (int)listCardData[i].theStartRarity;
-            y = controller.GetNumberCardToGetUnit(numberCard);
+            pieceRequire = controller.GetNumberCardToGetUnit(idHero);
             
             }
             
-            // For example 12 owned of 20 needed gives 0.6 on the slider; a y of zero gives
-            // infinity or NaN.
-            process = string.Format(StringHelper.PERCENT_STRING, x,y);
+            // For example 12 owned of 20 needed gives 0.6 on the slider; a requirement of zero
+            // gives infinity or NaN.
+            process = string.Format(StringHelper.PERCENT_STRING, pieceQuantity, pieceRequire);
             card = controller.GetSpriteCardRarityLevel(levelRarity);
             
-            inventoryViewer.SetChangableDataCard(i, isHeroUnlocked, card, process, (float)x / (float)y);
+            inventoryViewer.SetChangableDataCard(i, isHeroUnlocked, card, process, (float)pieceQuantity / pieceRequire);
         }
     }
 
@@ -64,13 +63,13 @@ public class InventoryController : MonoBehaviour
     {
         DataController controller = DataController.Instance;
         List<ShopDataItem> listItem = controller.shopdataController.listDataItems;
-        bool isThisHeroUnlock ;
+        bool isHadItem;
         for (int i = 0; i < listItem.Count; i++)
         {
             int amount = controller.userController.GetQuantityItem(listItem[i].id);
             // Items with zero quantity are hidden in the grid.
-            isThisHeroUnlock = amount > 0;
-            inventoryViewer.SetChangableDataItem(i, amount.ToString(), isThisHeroUnlock);
+            isHadItem = amount > 0;
+            inventoryViewer.SetChangableDataItem(i, amount.ToString(), isHadItem);
         }
     }
 
@@ -84,16 +83,16 @@ public class InventoryController : MonoBehaviour
 
 
         DataController controller = DataController.Instance;
-        List<ShopDataCharacter> listAvatarCard = controller.shopdataController.listDataHeroes;
-        int numberElement = listAvatarCard.Count;
+        List<ShopDataCharacter> listHero = controller.shopdataController.listDataHeroes;
+        int numberElement = listHero.Count;
         inventoryViewer.FillElementCard(numberElement);
         
         Sprite avatar;
         Sprite border = null;
         int id;
-        for (int i = 0; i < listAvatarCard.Count; i++)
+        for (int i = 0; i < listHero.Count; i++)
         {
-            id = listAvatarCard[i].id;
+            id = listHero[i].id;
             avatar = controller.GetAvatarHeroesByIDHeroes(id);
             inventoryViewer.SetUnChangableDataCard(i, avatar);
         }

@@ -271,49 +271,49 @@ public class LevelSelectController : MonoBehaviour
             dataUser.AddCoin(reward.quantityCoin);
             dataUser.AddExp(reward.quantityExp);
             int i = 0;
-            ItemReward refab;
+            ItemReward itemReward;
 
             // One flag per reward entry, in list order, so the raid view can dim the misses at
             // matching slots.
-            List<bool> tempCard = new List<bool>();
-            List<bool> tempItem = new List<bool>();
+            List<bool> listCardDrop = new List<bool>();
+            List<bool> listItemDrop = new List<bool>();
 
-            float tempNum = 0;
+            float roll = 0;
             for (i = 0; i < reward.listCards.Count; i++)
             {
-                refab = reward.listCards[i];
-                tempNum = Utils.GetRandomPercent();
+                itemReward = reward.listCards[i];
+                roll = Utils.GetRandomPercent();
                 // A drop succeeds when the roll is at or below its percent; each entry rolls on
                 // its own.
-                if (tempNum > refab.percent)
+                if (roll > itemReward.percent)
                 {
-                    tempCard.Add(false);
+                    listCardDrop.Add(false);
                     continue;
                 }
                 else
                 {
-                    tempCard.Add(true);
-                    dataUser.AddQuantityItem(refab.id, refab.quantity);
+                    listCardDrop.Add(true);
+                    dataUser.AddQuantityItem(itemReward.id, itemReward.quantity);
                 }
             }
 
             for (i = 0; i < reward.listItems.Count; i++)
             {
-                refab = reward.listItems[i];
-                tempNum = Utils.GetRandomPercent();
-                if (tempNum > refab.percent)
+                itemReward = reward.listItems[i];
+                roll = Utils.GetRandomPercent();
+                if (roll > itemReward.percent)
                 {
-                    tempItem.Add(false);
+                    listItemDrop.Add(false);
                     continue;
                 }
                 else
                 {
-                    tempItem.Add(true);
-                    dataUser.AddQuantityItem(refab.id, refab.quantity);
+                    listItemDrop.Add(true);
+                    dataUser.AddQuantityItem(itemReward.id, itemReward.quantity);
                 }
             }
 
-            levelRaidView.SetDataWin(reward, tempCard, tempItem);
+            levelRaidView.SetDataWin(reward, listCardDrop, listItemDrop);
             levelRaidView.ShowRaid();
         }
     }

@@ -20,11 +20,11 @@ public class ProcessQuestView : MonoBehaviour
     /// </summary>
     public void FillElement(int newCount)
     {
-        int c = newCount - listProcessElement.Count;
+        int extend = newCount - listProcessElement.Count;
 
-        if (c <= 0) return;
+        if (extend <= 0) return;
 
-        for (int i = 0; i < c; i++)
+        for (int i = 0; i < extend; i++)
         {
             ProcessQuestElement createElement = Instantiate(processElement);
 

@@ -19,8 +19,8 @@ public class ShopNotice : LobbyNotification
     {
         if (!PlayerPrefs.HasKey("MarketNextTimeSave")) return true;
 
-        TimeSpan t = DateTime.FromBinary(long.Parse(PlayerPrefs.GetString("MarketNextTimeSave"))) - DateTime.Now;
-        if (t.TotalSeconds <= 0) return true;
+        TimeSpan span = DateTime.FromBinary(long.Parse(PlayerPrefs.GetString("MarketNextTimeSave"))) - DateTime.Now;
+        if (span.TotalSeconds <= 0) return true;
 
         return false;
     }

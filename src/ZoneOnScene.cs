@@ -28,10 +28,10 @@ public class ZoneOnScene : MonoBehaviour
 
     private void RotateToEarth()
     {
-        Vector3 direction = RotateObject.position;
+        Vector3 center = RotateObject.position;
         Vector3 dir = transform.rotation.eulerAngles;
         // The +90 degrees turns the zone to face the rotating centre.
-        dir.z = Mathf.Atan2(direction.y - transform.position.y, direction.x - transform.position.x) * Mathf.Rad2Deg + 90f;
+        dir.z = Mathf.Atan2(center.y - transform.position.y, center.x - transform.position.x) * Mathf.Rad2Deg + 90f;
 
         transform.eulerAngles = dir;
     }
