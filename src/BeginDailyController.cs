@@ -41,10 +41,7 @@ public class BeginDailyController : MonoBehaviour
         // PopUpManager.Start opens the strip only while the stored day is below listDay.Length.
         listDay[dayReward].DoReward();
 
-        int nextday = 0;
-        nextday = dayReward + 1;
-
-        SetDayNextLogin(nextday);
+        SetDayNextLogin(dayReward + 1);
 
         DateTime newday = DateTime.Today;
         // The claim date is saved as DateTime binary text.

@@ -68,7 +68,7 @@ public class CardElement : MonoBehaviour
         numberCard.text = _card.numberCard() + "/" + CardsRequire;
         // Fill is owned over required, e.g. 3 of 4 gives 0.75; Image.fillAmount clamps values
         // above 1.
-        Filler.fillAmount = (float)_card.numberCard() / (float)CardsRequire;
+        Filler.fillAmount = (float)_card.numberCard() / CardsRequire;
         Avatar.sprite = _card.PreviewIcon;
         
         isUnlocked = _card.IsUnlocked();

@@ -185,15 +185,15 @@ public class ChestElement : MonoBehaviour
         }
         else if( key < 10)
         {
-            txtButtonUpper.text = string.Format(open1Text,$"FREE");
+            txtButtonUpper.text = string.Format(open1Text, "FREE");
             txtButtonLower.text = string.Format(open10Text, priceTen);
             imgUnitUpper.gameObject.SetActive(false);
             imgUnitLower.gameObject.SetActive(true);
         }
         else
         {
-            txtButtonUpper.text = string.Format(open1Text, $"FREE");
-            txtButtonLower.text = string.Format(open10Text, $"FREE");
+            txtButtonUpper.text = string.Format(open1Text, "FREE");
+            txtButtonLower.text = string.Format(open10Text, "FREE");
             imgUnitUpper.gameObject.SetActive(false);
             imgUnitLower.gameObject.SetActive(false);
         }

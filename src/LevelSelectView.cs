@@ -144,8 +144,6 @@ public class LevelSelectView : MonoBehaviour
         storyText.text = story.stringStory;
         // Only levels present in listStar are shown; the last shown one is preselected and
         // focused.
-        LevelCampaign level = new LevelCampaign();
-
         if (listStar.Count > listLevels.Count)
         {
             FitAmountListLevel(listStar.Count);
@@ -155,7 +153,7 @@ public class LevelSelectView : MonoBehaviour
         {
             for (int i = 0; i < listStar.Count; i++)
             {
-                level = chapter.listLevelsCampaign[i];
+                LevelCampaign level = chapter.listLevelsCampaign[i];
                 RewardCampaign rewarder = level.GetReward(levelDiff);
                 bool isFirstTimePlay = DataController.Instance.userController.GetStarLevel(StringHelper.keyLevelId(level.id, levelDiff)) == 0;
                 bool isGot3Star = DataController.Instance.userController.GetStarLevel(StringHelper.keyLevelId(level.id, levelDiff)) == 3;
@@ -259,7 +257,6 @@ public class LevelSelectView : MonoBehaviour
         int i = 0;
         Sprite tempAvatarSprite = null;
         Sprite tempBounderSprite = null;
-        int idHash = 0;
         if (totalReward > 0)
         {
             for (i = 0; i < totalReward; i++)
@@ -269,7 +266,6 @@ public class LevelSelectView : MonoBehaviour
                     int idItem = rewarder.listItems[i].id;
                     tempAvatarSprite = DataController.Instance.GetItemAvatar(idItem);
                     listRewards[i].SetDataItem(tempAvatarSprite);
-                    idHash = DataConfig.HASH_ID_ITEMS[idItem];
                     tempBounderSprite = DataController.Instance.GetBoarderItemOrCard(idItem, DataItemType.EQUIPMENT);
                     listRewards[i].SetBounder(tempBounderSprite);
                 }
@@ -280,7 +276,6 @@ public class LevelSelectView : MonoBehaviour
                     int idCard = rewarder.listCards[i - rewarder.listItems.Count].id;
                     tempAvatarSprite = DataController.Instance.GetAvatarHeroesByIDCards(idCard);
                     listRewards[i].SetDataCard(tempAvatarSprite);
-                    idHash = DataConfig.HASH_ID_CARDS[idCard];
                     tempBounderSprite = DataController.Instance.GetBoarderItemOrCard(idCard, DataItemType.CARD_PIECE);
                     listRewards[i].SetBounder(tempBounderSprite);
                 }

@@ -72,11 +72,9 @@ public class LevelUpShow : MonoBehaviour
         staminaBonus.DOText(string.Format("+ {0}", data.GetQuantityOfValue(BaseDataUserID.ID_STAMINA)), 1, true, ScrambleMode.All);
         // Hides slots left visible by an earlier level-up before filling the new ones.
         ClearCharacterReward();
-        Sprite avatar = new Sprite();
         for (int i = 0; i < data.listIdCharacter.Count; i++)
         {
-            avatar = DataController.Instance.GetAvatarHeroesByIDHeroes((int)data.listIdCharacter[i]);
-            listReward[i].sprite = avatar;
+            listReward[i].sprite = DataController.Instance.GetAvatarHeroesByIDHeroes((int)data.listIdCharacter[i]);
             listReward[i].gameObject.SetActive(true);
         }
         board.SetActive(true);

@@ -82,7 +82,7 @@ public class MarketElement : MonoBehaviour
         rarity = itemRarity;
         idItem = id;
         this.itemName = itemName;
-        nameItem.text = this.itemName.ToString();
+        nameItem.text = this.itemName;
 
         // borderSpr is reused below to hold the avatar sprite once the border has been assigned.
         Sprite borderSpr = DataController.Instance.GetBoarderItemOrCard(idItem, itemType);

@@ -198,7 +198,7 @@ public class UpgradeView : MonoBehaviour
             : DataController.Instance.GetNumberCardToGetUnit(dataCharacter.id);
         pieceShow.text = string.Format(StringHelper.PERCENT_STRING, pieceQuantity, pieceRequire);
         // The bar shows collected over required pieces, so 15 of 30 gives a fill of 0.5.
-        pieceFillAmount.fillAmount = (float)pieceQuantity / (float)pieceRequire;
+        pieceFillAmount.fillAmount = (float)pieceQuantity / pieceRequire;
         // At the top rarity the button is shown but cannot be pressed.
         if (levelRarity == UpgradeController.TopRarity)
         {
@@ -245,10 +245,9 @@ public class UpgradeView : MonoBehaviour
         }
         if (charDataBonus == null)
             charDataBonus = new AttributeCharacterShow(dataCharacter, level);
-        string combineText = null;
         // A zero second range falls back to the first range.
         float range = charDataBonus.s2ranger == 0 ? charDataBonus.s1Ranger : charDataBonus.s2ranger;
-        combineText = string.Format(StringHelper.newStatusHero
+        string combineText = string.Format(StringHelper.newStatusHero
             , charDataBonus.manaCost, range, dataCharacter.canAttackTypeCharacter
             , charDataBonus.s1Dame, charDataBonus.countDownSpawn
             , charDataBonus.s2Dame, charDataBonus.hp
